@@ -32,6 +32,7 @@ namespace SonPRG2M
 		private int int_DataBitsSelectedIndexDefault=4; // используется только при программной установке значений порта
 		public Rs232 rs232_CommPort =new Rs232(); // класс, описывающий СОМ-порт (можно организовать порт с любым настраиваемым устройством, включая mouse и keybord).
 		private XmlDocument xmlDocument_ParamsForSaving=new XmlDocument(); // текущие параметры для сохранения в XML-файле
+		private const string str_ParamsFileName="SonPRG2M.ComPort.xml"; // XML-файл настроек умолчания
 		private DateTime dateTime_Start; // контрольные точки для вычисления времени до первых результатов
 		public string str_Received=""; // последняя принятая строка
 		private string str_OpenPort="Открыть порт"; // название кнопки на открытие порта
@@ -1530,6 +1531,13 @@ namespace SonPRG2M
 			comboBox_StopBits.SelectedIndex=	int_StopBitsSelectedIndexDefault;
 			comboBox_DataBits.SelectedIndex=	int_DataBitsSelectedIndexDefault;
 			comboBox_StreamControl.SelectedIndex=int_StreamControlSelectedIndexDefault ;
+			if(File.Exists(str_ParamsFileName)) //### затем то, что сохранено в XML как настройки умолчания
+			{
+				xmlDocument_ParamsForSaving.Load(str_ParamsFileName);
+				foreach(ComboBox comboBox in comboBoxArray_Params)
+					comboBox.SelectedIndex=int.Parse(xmlDocument_ParamsForSaving.DocumentElement.GetAttribute(comboBox.Name));
+				Location=new System.Drawing.Point(int.Parse(xmlDocument_ParamsForSaving.DocumentElement.GetAttribute("Left")),int.Parse(xmlDocument_ParamsForSaving.DocumentElement.GetAttribute("Top")));
+			}
 			textBox_Transmited.Text="0";									//### обнуляем счётчик переданных символов
 			textBox_Accepted.Text="0";			  						 	//### обнуляем счётчик принятых символов
 			comboBox_RxPortClosingChar.DataSource    = new System.Collections.ArrayList(ComPort.KeyCode.AllKeys);
@@ -1543,7 +1551,7 @@ namespace SonPRG2M
 			// otherwise the assignment throws.
 			comboBox_RxPortClosingChar.SelectedIndex = 127;
 			comboBox_XonChar.SelectedIndex           =  17; //### установка управляющих символов в соответствии со стандартом
-			comboBox_XoffChar.SelectedIndex          =  20;
+			comboBox_XoffChar.SelectedIndex          =  19;
 			comboBox_EOFChar.SelectedIndex           =  26;
 			comboBox_EventChar.SelectedIndex         =   0;
 			comboBox_ErrorChar.SelectedIndex         =  63;
@@ -1571,9 +1579,15 @@ namespace SonPRG2M
 			button_ClearRxHistory.Enabled    =  false;
 			button_SaveCheckedRXHistory.Enabled= false;
 			//### Подключаем делегаты событий нашего порта: вывод сообщений об успешной отправке или приёме
+			//### (метод вызывается и при показе окна, поэтому прежние подключения сначала снимаем)
+			rs232_CommPort.event_DataTransmitted -= new Rs232.delegate_DataTransmitted(this.m_CommPort_event_DataTransmitted);
+			rs232_CommPort.event_DataReceived -= new Rs232.delegate_DataReceived(this.m_CommPort_event_DataReceived);
+			rs232_CommPort.DataReceived -= new SerialDataReceivedEventHandler(rs232_CommPort_DataReceived);
+			rs232_CommPort.PinChanged -= new SerialPinChangedEventHandler(rs232_CommPort_PinChanged);
 			rs232_CommPort.event_DataTransmitted += new Rs232.delegate_DataTransmitted(this.m_CommPort_event_DataTransmitted); // Сообщение об успешной отправке в текстовом поле
 			rs232_CommPort.event_DataReceived += new Rs232.delegate_DataReceived(this.m_CommPort_event_DataReceived); // Сообщение об успешном приеме в текстовом поле
 			rs232_CommPort.DataReceived += new SerialDataReceivedEventHandler(rs232_CommPort_DataReceived);
+			rs232_CommPort.PinChanged += new SerialPinChangedEventHandler(rs232_CommPort_PinChanged); // Сообщение об изменении состояния линий порта
 			// Cross-thread checks are turned off because the port events update controls directly
 			// from a non-UI thread. If this line is removed, those updates throw under the
 			// debugger.
@@ -1640,7 +1654,19 @@ namespace SonPRG2M
 		}
 		//Процедура сохранения текущих параметров как стандартных значений
 		private void SaveStateParamAsDefault()
-		{}
+		{
+			xmlDocument_ParamsForSaving.LoadXml("<ComPort/>");
+			foreach(ComboBox comboBox in comboBoxArray_Params) // индексы, выбранные в списках параметров порта
+				xmlDocument_ParamsForSaving.DocumentElement.SetAttribute(comboBox.Name,comboBox.SelectedIndex.ToString());
+			xmlDocument_ParamsForSaving.DocumentElement.SetAttribute("Left",Left.ToString()); // место расположения окна
+			xmlDocument_ParamsForSaving.DocumentElement.SetAttribute("Top",Top.ToString());
+			xmlDocument_ParamsForSaving.Save(str_ParamsFileName);
+		}
+		//Списки параметров порта, сохраняемые в XML-файле
+		private ComboBox[] comboBoxArray_Params
+		{
+			get {return new ComboBox[] {comboBox_Ports,comboBox_BaudRate,comboBox_Parity,comboBox_StopBits,comboBox_DataBits,comboBox_StreamControl};}
+		}
 		//Выход из программы
 		private void menuItem_File_Exit_Click(object sender, System.EventArgs e)
 		{
@@ -1761,16 +1787,16 @@ namespace SonPRG2M
 			//Если текст на кнопке ВКЛЮЧАЕТ порт - открываем порт
 			if(str_OpenPort==button_PortOnOff.Text)
 			{
-				// SelectedItem is null if the user typed into a combo box instead of picking an
-				// item, and then the parse throws. That exception is caught by the outer catch
-				// below, which only appends its message to str_MessText and shows nothing.
-				int int_BaudRate=int.Parse(comboBox_BaudRate.SelectedItem.ToString());
-				int int_DataBits=int.Parse(comboBox_DataBits.SelectedItem.ToString());
 				//Сообщение, если открыть порт не удалось
 				str_MessText="Порт с выбранным номером и параметрами\nна данной машине:\n- или не существует,\n- или не поддерживает заданные Вами параметры,\n- или уже используется (открыт другим приложением).\n\nВнутреннее сообщение:\n";
 				str_MessTitle="ComPort Отсутствие порта";
 				try
 				{
+					// SelectedItem is null if the user typed into a combo box instead of picking an
+					// item, and then the parse throws. That exception is caught by the outer catch
+					// below, which only appends its message to str_MessText and shows nothing.
+					int int_BaudRate=int.Parse(comboBox_BaudRate.SelectedItem.ToString());
+					int int_DataBits=int.Parse(comboBox_DataBits.SelectedItem.ToString());
 					rs232_CommPort.BaudRate=int_BaudRate;
 					rs232_CommPort.DataBits=int_DataBits;
 					rs232_CommPort.ReadTimeout=100;
@@ -2049,9 +2075,8 @@ namespace SonPRG2M
 			{
 				System.Threading.Thread.Sleep(10);//10 мсекунд
 				System.Windows.Forms.Application.DoEvents();//ждём 10 мсекунд
-				// Reaching the 4000 ms limit also returns true, so the batch continues after a
-				// silent device. The break in TransmitTXHistory is therefore never reached.
-				if((DateTime.Now-beginWaiting).TotalMilliseconds>4000) {bool_IsBusy=false; return true;} // join timeout
+				// Reaching the 4000 ms limit returns false, so the batch stops after a silent device.
+				if((DateTime.Now-beginWaiting).TotalMilliseconds>4000) {bool_IsBusy=false; return false;} // join timeout
 			}
 			return true; // ответ получен
 		}

@@ -28,6 +28,7 @@ namespace SonPRG2M
             event_DataTransmitted += new delegate_DataTransmitted(CommPort_event_DataTransmitted);
             event_DataReceived += new delegate_DataReceived(CommPort_event_DataReceived);
             event_ReadingTimeOut += new delegate_ReadingTimeOut(CommPort_event_ReadingTimeOut);
+            PinChanged += new SerialPinChangedEventHandler(CommPort_PinChanged);
         }
 
         /// <summary>

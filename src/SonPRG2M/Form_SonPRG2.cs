@@ -340,6 +340,7 @@ namespace SonPRG2M
 		private Panel panel_Response;
 		private string str_Address00Mess				= " Использование адреса 00 ЗАПРЕЩЕНО!";
 		private MenuItem menuItem_About;
+		private MenuItem menuItem_Testing_R9;
 		private PictureBox pictureBox2;
 		private byte byte_ReBusDecNumber_Old			= 255;
 
@@ -374,6 +375,7 @@ namespace SonPRG2M
 			this.menuItem_CommPort			= new System.Windows.Forms.MenuItem();
 			this.menuItem_ValtevikDevice		= new System.Windows.Forms.MenuItem();
 			this.menuItem_About				= new System.Windows.Forms.MenuItem();
+			this.menuItem_Testing_R9		= new System.Windows.Forms.MenuItem();
 			this.toolTip_ValtevikDesign			= new System.Windows.Forms.ToolTip(this.components);
 			this.label_TitleDescription		= new System.Windows.Forms.Label();
 			this.label_TextDescription		= new System.Windows.Forms.Label();
@@ -570,7 +572,8 @@ namespace SonPRG2M
 																									this.menuItem_Cancel,
 																									this.menuItem_CommPort,
 																									this.menuItem_ValtevikDevice,
-																									this.menuItem_About});
+																									this.menuItem_About,
+																									this.menuItem_Testing_R9});
 			// 
 			// menuItem_DeviceType
 			// 
@@ -650,6 +653,14 @@ namespace SonPRG2M
 			this.menuItem_About.Shortcut = System.Windows.Forms.Shortcut.F1;
 			this.menuItem_About.Text = "О программе...";
 			this.menuItem_About.Click += new System.EventHandler(this.menuItem_About_Click);
+			// 
+			// menuItem_Testing_R9
+			// 
+			this.menuItem_Testing_R9.Index			= 7;
+			this.menuItem_Testing_R9.Shortcut		= System.Windows.Forms.Shortcut.CtrlR;
+			this.menuItem_Testing_R9.Text			= "Тест работоспособности моста Рус232 - ReBus по R9";
+			this.menuItem_Testing_R9.Visible		= false;
+			this.menuItem_Testing_R9.Click			+= new System.EventHandler(this.menuItem_Testing_R9_Click);
 			// 
 			// label_TitleDescription
 			// 
@@ -892,7 +903,7 @@ namespace SonPRG2M
 		private void menuItem_CommPort_Click(object sender, System.EventArgs e)
 		{
 			// Showing a form that was closed throws ObjectDisposedException, so a fresh one is
-			// created. The new instance does not get the port name that the constructor copied.
+			// created, with the port name that the constructor copied.
 			try
 			{
 				comPortFormMain_Custom.Show();
@@ -900,6 +911,7 @@ namespace SonPRG2M
 			catch(ObjectDisposedException)
 			{
 				comPortFormMain_Custom		= new ComPortFormMain();
+				comPortFormMain_Custom.rs232_CommPort.PortName	= commPort_This.PortName;
 				comPortFormMain_Custom.Show();
 			}
 		}
@@ -924,6 +936,8 @@ namespace SonPRG2M
 			{
 				indikator_Light.Active			= true;
 				this.ContextMenu				= null;
+				try
+				{
 				// This sends the 100 values 0x00–0x99, that is only bytes whose two hex digits are
 				// both decimal, to register 9 in turn.
 				for (int int_i1=0; int_i1<10; int_i1++)
@@ -936,6 +950,11 @@ namespace SonPRG2M
 					}
 				}
 				indikator_Light.Active = false;
+				}
+				finally
+				{
+					this.ContextMenu			= contextMenu_ValtevikDesign;
+				}
 			}
 			else
 			{
@@ -1061,9 +1080,11 @@ namespace SonPRG2M
 			if(comPortFormMain_Custom.rs232_CommPort.IsOpen)
 			{
 				indikator_Light.Active			= true;
-				// Removing the context menu blocks menu actions while the command runs. Nothing in
-				// this method puts it back.
+				// Removing the context menu blocks menu actions while the command runs. It is given
+				// back when the command has ended, whichever way it ends.
 				this.ContextMenu				= null;
+				try
+				{
 
 				// Посылка в мост требуемого режима
 				if(byte_Mode_Old != byte_Mode)
@@ -1197,6 +1218,11 @@ namespace SonPRG2M
 				form_Journal_New.Add(byte_ReBusDecNumber, byte_Data, byte_Mode, ushrt_Result);
 				indikator_Light.Active		= false;
 				return;
+				}
+				finally
+				{
+					this.ContextMenu			= contextMenu_ValtevikDesign;
+				}
 			}
 			else 
 			{
@@ -1307,7 +1333,7 @@ namespace SonPRG2M
 							label_TextDescription.Text = "Излучателю " + int_NumberDecims.ToString("X1") + int_NumberUnits.ToString("X1");
 							if(int_NumberDecims==0 && int_NumberUnits==0)
 								label_TextDescription.Text =" Всем излучателям ";
-							if(spinEdit_Data.Value == 0)
+							if(int_Data == 0)
 								label_TextDescription.Text += " работать с минимальной громкостью.";
 							else
 								label_TextDescription.Text += " работать с кодом громкости " + int_Data.ToString("X1") + ".";

@@ -155,6 +155,9 @@ namespace SonPRG2M
 			// Load.
 			dataView_ForGrid.AllowNew = false;
 			dataGrid_Journal.DataSource = dataView_ForGrid;
+			// Mono's DataGrid takes a current row (Add sets it) only once it has a handle: it is made
+			// here, so rows can be added while the journal is hidden.
+			IntPtr intPtr_GridHandle = dataGrid_Journal.Handle;
 		}
 
 		public void Add(byte byte_number, byte byte_data, byte byte_mode, ushort ushort_result)
