@@ -6,8 +6,10 @@ namespace SonPRG2M
     using System.Threading;
 
     /// <summary>
-    /// Serial port with asynchronous line I/O. Each write and read runs on a worker thread, and its
-    /// event is raised from that thread when the I/O has ended.
+    /// Serial port with asynchronous line I/O. Each write and read runs on a worker thread. When
+    /// the I/O has ended its event is posted to the thread that started it, where that thread has a
+    /// message loop (its wait loops pump messages), else raised from the worker thread: Mono's
+    /// controls are not safe to change from another thread.
     /// </summary>
     public class Rs232 : SerialPort
     {
@@ -35,6 +37,7 @@ namespace SonPRG2M
         {
             Stream stream_Port = BaseStream;
             byte[] bytes_Line = Encoding.GetBytes(str_Line + NewLine);
+            SynchronizationContext context_Caller = SynchronizationContext.Current;
             ThreadPool.QueueUserWorkItem(delegate
             {
                 try
@@ -45,10 +48,13 @@ namespace SonPRG2M
                 {
                     return;
                 }
-                if (event_DataTransmitted != null)
+                Raise(context_Caller, delegate
                 {
-                    event_DataTransmitted(this, str_Line);
-                }
+                    if (event_DataTransmitted != null)
+                    {
+                        event_DataTransmitted(this, str_Line);
+                    }
+                });
             });
         }
 
@@ -58,6 +64,7 @@ namespace SonPRG2M
         /// </summary>
         public void AsyncReadLine()
         {
+            SynchronizationContext context_Caller = SynchronizationContext.Current;
             ThreadPool.QueueUserWorkItem(delegate
             {
                 string str_Line;
@@ -70,21 +77,39 @@ namespace SonPRG2M
                 }
                 catch (TimeoutException exception)
                 {
-                    if (event_ReadingTimeOut != null)
+                    Raise(context_Caller, delegate
                     {
-                        event_ReadingTimeOut(this, exception.Message);
-                    }
+                        if (event_ReadingTimeOut != null)
+                        {
+                            event_ReadingTimeOut(this, exception.Message);
+                        }
+                    });
                     return;
                 }
                 catch (Exception)
                 {
                     return;
                 }
-                if (event_DataReceived != null)
+                Raise(context_Caller, delegate
                 {
-                    event_DataReceived(this, str_Line);
-                }
+                    if (event_DataReceived != null)
+                    {
+                        event_DataReceived(this, str_Line);
+                    }
+                });
             });
+        }
+
+        private static void Raise(SynchronizationContext context_Caller, SendOrPostCallback callback_Event)
+        {
+            if (context_Caller == null)
+            {
+                callback_Event(null);
+            }
+            else
+            {
+                context_Caller.Post(callback_Event, null);
+            }
         }
     }
 }

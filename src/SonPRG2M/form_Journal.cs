@@ -155,25 +155,39 @@ namespace SonPRG2M
 			// Load.
 			dataView_ForGrid.AllowNew = false;
 			dataGrid_Journal.DataSource = dataView_ForGrid;
-			// Mono's DataGrid takes a current row (Add sets it) only once it has a handle: it is made
-			// here, so rows can be added while the journal is hidden.
-			IntPtr intPtr_GridHandle = dataGrid_Journal.Handle;
 		}
 
 		public void Add(byte byte_number, byte byte_data, byte byte_mode, ushort ushort_result)
 		{
 			// A result is kept only for modes 10 to 12. Every other mode stores "---", which Upd
 			// never parses, because it checks the same mode range first.
-			dataTable_Main.Rows.Add(new object[] { false, DateTime.Now.ToString(), 
+			AddRows(delegate { dataTable_Main.Rows.Add(new object[] { false, DateTime.Now.ToString(), 
 				byte_number, byte_data, byte_mode, 
                 9 < byte_mode && byte_mode < 13 ? ushort_result.ToString() : "---", 
                 label_CommandDescription.Text,
-                0, "Н" });
+                0, "Н" }); });
 			// Moving the current row may already fire CurrentCellChanged and call Upd. The
 			// explicit Upd call below makes sure the new row's description and type are filled in
 			// either way.
-			dataGrid_Journal.CurrentRowIndex = dataTable_Main.Rows.Count - 1;
+			// Mono's DataGrid takes a current row only once it has a handle, which it gets when the
+			// journal is first shown.
+			if (dataGrid_Journal.IsHandleCreated)
+				dataGrid_Journal.CurrentRowIndex = dataTable_Main.Rows.Count - 1;
 			Upd(dataTable_Main.Rows[dataTable_Main.Rows.Count - 1]);
+		}
+
+		/// <summary>
+		/// Mono's DataGrid, bound, fails on the first row of an empty table (its current cell stays
+		/// locked after it), so rows that fill an empty journal are added while the grid is unbound.
+		/// </summary>
+		private void AddRows(MethodInvoker methodInvoker_Adding)
+		{
+			bool bool_Empty = dataTable_Main.Rows.Count == 0;
+			if (bool_Empty)
+				dataGrid_Journal.DataSource = null;
+			methodInvoker_Adding();
+			if (bool_Empty)
+				dataGrid_Journal.DataSource = dataView_ForGrid;
 		}
 
 		public void Upd(DataRow dataRow_Current)
@@ -839,7 +853,7 @@ namespace SonPRG2M
 				settings_Xml.DtdProcessing = System.Xml.DtdProcessing.Ignore;
 				settings_Xml.XmlResolver = null;
 				using (System.Xml.XmlReader reader_Xml = System.Xml.XmlReader.Create(openFileDialog_Journal.FileName, settings_Xml))
-					dataSet_Journal.ReadXml(reader_Xml);
+					AddRows(delegate { dataSet_Journal.ReadXml(reader_Xml); });
 			}
 		}
 

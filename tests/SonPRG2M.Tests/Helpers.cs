@@ -166,6 +166,21 @@ namespace SonPRG2M.Tests
             Run(() => Field<Button>(form, str_Button).PerformClick());
         }
 
+        /// <summary>Waits for the file dialog to open, types the name into it and presses its Open or Save button.</summary>
+        public static void FileDialog(FileDialog dialog, string str_FileName)
+        {
+            Until(() =>
+            {
+                Form form = Field<Form>(dialog, "form");
+                return form != null && form.Visible;
+            });
+            Run(() =>
+            {
+                Field<ComboBox>(dialog, "fileNameComboBox").Text = str_FileName;
+                Field<Button>(dialog, "openSaveButton").PerformClick();
+            });
+        }
+
         public static void Until(Func<bool> condition, int int_Seconds = 20)
         {
             DateTime end = DateTime.Now.AddSeconds(int_Seconds);
