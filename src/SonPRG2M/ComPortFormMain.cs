@@ -1935,6 +1935,7 @@ namespace SonPRG2M
 			// Stale bytes are dropped before the write. Otherwise leftovers from an earlier reply
 			// would be read as the answer to this command.
 			rs232_CommPort.DiscardInBuffer(); // очищаем входной буфер
+			str_Received=""; // и прежний ответ, чтобы ожидающие ответа на эту строку не приняли его за новый
 			bool_IsBusy=true; // операции отправки и получения запущены
 			// If the write throws, the busy flag is released before returning false. Without that,
 			// every later send would stall in the 4 s wait above.
@@ -1945,8 +1946,10 @@ namespace SonPRG2M
 			// AppendCRIfNeeded does not double the CR. For example "AT\r" is stored as "AT".
 			string editedStr_Command=str_Command.EndsWith("\r")? str_Command.Substring(0, str_Command.Length-1) : str_Command;
 			// During periodic repetition the same lines would be inserted on every cycle, so
-			// history grows only on single sends.
-			if(!checkBox_IsRepeat.Checked) // если строка не повторная, то
+			// history grows only on single sends, and only by a line it does not hold yet: Mono's
+			// CheckedListBox checks equal lines together, so a checked line sent again would come
+			// back checked and "Отправить отмеченные строки" would never end.
+			if(!checkBox_IsRepeat.Checked && !checkedListBox_TxHistory.Items.Contains(editedStr_Command)) // если строка не повторная и новая, то
 			{
 				checkedListBox_TxHistory.Items.Insert(0,editedStr_Command);// вставляем строку без добавления "CR" в начало  history TX
 				button_CheckAllTx.Enabled=true; // разрешаем отметку всех строк в окне истории Tx по F6

@@ -45,13 +45,20 @@ namespace SonPRG2M.Tests
 
         public static T Run<T>(Func<T> function)
         {
+            if (!control_Marshal.InvokeRequired)
+                return function();
             T result = default(T);
             Exception error = null;
-            control_Marshal.Invoke((MethodInvoker)delegate
+            var done = new ManualResetEvent(false);
+            control_Marshal.BeginInvoke((MethodInvoker)delegate
             {
                 try { result = function(); }
                 catch (Exception exception) { error = exception; }
+                done.Set();
             });
+            if (!done.WaitOne(60000))
+                throw new TimeoutException("the UI thread did not answer; open: " + string.Join(", ",
+                    Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " '" + f.Text + "'")));
             if (error != null) throw new TargetInvocationException(error);
             return result;
         }
@@ -236,6 +243,12 @@ namespace SonPRG2M.Tests
     {
         public static Form_SonPRG2 Build()
         {
+            // What a failed test left open must not stand in for this test's windows.
+            Gui.Run(() =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                    open.Hide();
+            });
             CommPort.Description_PortIndex.Clear();
             CommPort.PortIndex_Response.Clear();
             CommPort.Response_Description.Clear();

@@ -162,12 +162,12 @@ namespace SonPRG2M.Tests
                 form_Journal journal = Journal(form, new[] { 0, 1, 0, 0 }, new[] { 0, 2, 4, 5 }, new[] { 0, 3, 0, 0 });
                 Select(journal, 0, 2);
                 Gui.Run(() => journal.dataTable_Main.Rows[0]["Pause"] = 0.5f);
-                int int_Before = MainWindowTests.TxHistory(form).Length;
                 DateTime start = DateTime.Now;
                 Gui.Click(journal, "button_ExecuteSelection");
                 Assert.True((DateTime.Now - start).TotalMilliseconds >= 500);
-                string[] sent = MainWindowTests.TxHistory(form).Skip(int_Before).Where(line => line.StartsWith("#01R9") || line.StartsWith("#01R8")).ToArray();
-                Assert.Equal(new[] { "#01R9M01", "#01R9M03" }, sent);
+                byte byte_Number = 0;
+                Gui.Run(() => Gui.Field<ValtevikDevice>(form, "valtevikDevice_Work").ReadWrite("L", 1, 9, ref byte_Number));
+                Assert.Equal((byte)3, byte_Number);
                 Assert.Equal(new object[] { (byte)1, (byte)2, (byte)3, (byte)1, (byte)3 },
                     Gui.Run(() => journal.dataTable_Main.Rows.Cast<DataRow>().Select(r => r["Number"]).ToArray()));
                 Program.Stop(form);

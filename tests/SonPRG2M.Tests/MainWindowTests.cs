@@ -98,7 +98,8 @@ namespace SonPRG2M.Tests
                 Dial(form, 2, 5, 3, 0xB);
                 int int_Before = TxHistory(form).Length;
                 Gui.Click(form, "btnStart");
-                Assert.Equal(new[] { "#01R8M0B", "#01R9M25", "#01RAM03", "&01RFL", "#01RFM01", "&01RFL", "&01RBL", "&01RCL" },
+                // The port window's TX history lists each line once.
+                Assert.Equal(new[] { "#01R8M0B", "#01R9M25", "#01RAM03", "&01RFL", "#01RFM01", "&01RBL", "&01RCL" },
                     TxHistory(form).Skip(int_Before).ToArray());
                 form_Journal journal = Gui.Field<form_Journal>(form, "form_Journal_New");
                 DataRow row = journal.dataTable_Main.Rows[0];
@@ -114,7 +115,7 @@ namespace SonPRG2M.Tests
                 Dial(form, 2, 5, 3, 0xA);
                 int_Before = TxHistory(form).Length;
                 Gui.Click(form, "btnStart");
-                Assert.Equal(new[] { "#01R8M0A", "&01RFL", "#01RFM01", "&01RFL", "&01RBL" }, TxHistory(form).Skip(int_Before).ToArray());
+                Assert.Equal(new[] { "#01R8M0A" }, TxHistory(form).Skip(int_Before).ToArray());
                 Assert.Equal(((0x25 * 256 + 3 * 16 + 0xA) & 0xFF).ToString(), journal.dataTable_Main.Rows[1]["Result"]);
                 Dial(form, 2, 5, 3, 5);
                 Gui.Click(form, "btnStart");

@@ -1,0 +1,334 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SonPRG2M;
+using Xunit;
+
+namespace SonPRG2M.Tests
+{
+    public class PortWindowTests
+    {
+        /// <summary>
+        /// The port window as Ctrl+M shows it, set up a second time by its Load; the lines of the
+        /// start (the unit's address and firmware) are taken out of its histories.
+        /// </summary>
+        private static ComPortFormMain Show(Form_SonPRG2 form)
+        {
+            Assert.True(Gui.Run(() => Gui.Shortcut(form, Keys.Control | Keys.M)));
+            ComPortFormMain window = Gui.Field<ComPortFormMain>(form, "comPortFormMain_Custom");
+            Gui.Until(() => window.Visible);
+            Gui.Run(() =>
+            {
+                Gui.Field<CheckedListBox>(window, "checkedListBox_TxHistory").Items.Clear();
+                Gui.Field<CheckedListBox>(window, "checkedListBox_RxHistory").Items.Clear();
+            });
+            return window;
+        }
+
+        private static string[] Items(ComPortFormMain window, string str_List)
+        {
+            return Gui.Run(() => Gui.Field<CheckedListBox>(window, str_List).Items.Cast<object>().Select(o => o.ToString()).ToArray());
+        }
+
+        private static void Send(ComPortFormMain window, string str_Line)
+        {
+            Gui.Run(() => Gui.Field<TextBox>(window, "textBox_BufferTX").Text = str_Line);
+            Gui.Click(window, "button_TransmitTX");
+        }
+
+        /// <summary>A click on a line of a history: it is checked (CheckOnClick) and selected.</summary>
+        private static void Click(ComPortFormMain window, string str_List, int int_Line)
+        {
+            Gui.Run(() =>
+            {
+                CheckedListBox list = Gui.Field<CheckedListBox>(window, str_List);
+                list.SetItemChecked(int_Line, !list.GetItemChecked(int_Line));
+                list.SelectedIndex = int_Line;
+            });
+        }
+
+        [Fact]
+        public void ThePortIsClosedAndOpenedWithTheChosenSpeedAndDataBitsAndItsListsLocked()
+        {
+            using (new Device("0091"))
+            {
+                Form_SonPRG2 form = Program.Start();
+                ComPortFormMain window = Show(form);
+                Gui.Run(() =>
+                {
+                    Assert.Equal("DC3=0x13", Gui.Field<ComboBox>(window, "comboBox_XoffChar").SelectedItem.ToString());
+                    Assert.Equal("Закрыть порт", Gui.Field<Button>(window, "button_PortOnOff").Text);
+                    Assert.False(Gui.Field<ComboBox>(window, "comboBox_BaudRate").Enabled);
+                });
+                Gui.Click(window, "button_PortOnOff");
+                Gui.Run(() =>
+                {
+                    Assert.False(window.rs232_CommPort.IsOpen);
+                    Assert.Equal("Открыть порт", Gui.Field<Button>(window, "button_PortOnOff").Text);
+                    Assert.True(Gui.Field<ComboBox>(window, "comboBox_BaudRate").Enabled);
+                    Gui.Field<ComboBox>(window, "comboBox_BaudRate").SelectedItem = "9600";
+                    Gui.Field<ComboBox>(window, "comboBox_DataBits").SelectedItem = "7";
+                });
+                Gui.Click(window, "button_PortOnOff");
+                Gui.Run(() =>
+                {
+                    Assert.True(window.rs232_CommPort.IsOpen);
+                    Assert.Equal(9600, window.rs232_CommPort.BaudRate);
+                    Assert.Equal(7, window.rs232_CommPort.DataBits);
+                    Assert.False(Gui.Field<ComboBox>(window, "comboBox_DataBits").Enabled);
+                    Assert.False(Gui.Field<ComboBox>(window, "comboBox_Parity").Enabled);
+                });
+                Program.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void ATypedSpeedLeavesThePortClosedWithoutAnErrorOutOfTheClick()
+        {
+            using (new Device("0091"))
+            {
+                Form_SonPRG2 form = Program.Start();
+                ComPortFormMain window = Show(form);
+                Gui.Click(window, "button_PortOnOff");
+                Gui.Run(() =>
+                {
+                    Gui.Field<ComboBox>(window, "comboBox_BaudRate").SelectedIndex = -1;
+                    Gui.Field<ComboBox>(window, "comboBox_BaudRate").Text = "1234";
+                });
+                Gui.Click(window, "button_PortOnOff");
+                Gui.Run(() =>
+                {
+                    Assert.False(window.rs232_CommPort.IsOpen);
+                    Assert.Equal("Открыть порт", Gui.Field<Button>(window, "button_PortOnOff").Text);
+                });
+                Assert.False(Gui.BoxOpen());
+                Program.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void ATypedLineIsSentAndItsReplyIsShownCountedAndListedOnce()
+        {
+            using (new Device("0091"))
+            {
+                Form_SonPRG2 form = Program.Start();
+                ComPortFormMain window = Show(form);
+                Send(window, "$01SN");
+                Gui.Until(() => Gui.Field<TextBox>(window, "textBox_HistoryRX").Text != "");
+                Gui.Pump();
+                Gui.Run(() =>
+                {
+                    Assert.Equal("!01SN0091\r", Gui.Field<TextBox>(window, "textBox_HistoryRX").Text);
+                    Assert.Equal("10", Gui.Field<TextBox>(window, "textBox_Accepted").Text);
+                    Assert.Equal("6", Gui.Field<TextBox>(window, "textBox_Transmited").Text);
+                    Assert.Equal("", Gui.Field<TextBox>(window, "textBox_BufferTX").Text);
+                });
+                Assert.Equal(new[] { "!01SN0091<cr>" }, Items(window, "checkedListBox_RxHistory"));
+                Assert.Equal("$01SN", Items(window, "checkedListBox_TxHistory")[0]);
+
+                // Without CR the line may hold 16 characters, with it 15; the toolbar keeps the line.
+                Gui.Run(() => Gui.Field<MenuItem>(window, "menuItem_Custom_Seance_IsCRAppend").PerformClick());
+                Gui.Run(() => Gui.Field<TextBox>(window, "textBox_BufferTX").Text = "0123456789ABCDEF");
+                Assert.False(Gui.BoxOpen());
+                Gui.Posted posted = Gui.Post(() => Gui.Field<TextBox>(window, "textBox_BufferTX").Text = "0123456789ABCDEFG");
+                Assert.StartsWith("Должно быть не более 16 символов!", Gui.Answer()[1]);
+                posted.Wait();
+                Gui.Run(() => Gui.Call(Gui.Field<ToolBar>(window, "toolBar_Main"), "OnButtonClick",
+                    new ToolBarButtonClickEventArgs(Gui.Field<ToolBar>(window, "toolBar_Main").Buttons[1])));
+                posted = Gui.Post(() => Gui.Field<TextBox>(window, "textBox_BufferTX").Text = "0123456789ABCDEF");
+                Assert.StartsWith("Должно быть не более 15 символов!", Gui.Answer()[1]);
+                posted.Wait();
+                Gui.Run(() => Gui.Call(Gui.Field<ToolBar>(window, "toolBar_Main"), "OnButtonClick",
+                    new ToolBarButtonClickEventArgs(Gui.Field<ToolBar>(window, "toolBar_Main").Buttons[2])));
+                Send(window, "&01R0L");
+                Gui.Until(() => Items(window, "checkedListBox_RxHistory").Length == 2);
+                Gui.Pump();
+                Assert.Equal(new[] { "!01R0L01<cr>", "!01SN0091<cr>" }, Items(window, "checkedListBox_RxHistory"));
+                Assert.Equal("&01R0L", Gui.Run(() => Gui.Field<TextBox>(window, "textBox_BufferTX").Text));
+
+                // The main window's "Пуск" still works through this window's port.
+                Gui.Click(form, "btnStart");
+                Assert.Equal(1, Gui.Run(() => Gui.Field<form_Journal>(form, "form_Journal_New").dataTable_Main.Rows.Count));
+                Program.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void TheHistoriesAreCheckedUncheckedDeletedAndTheirCheckedLinesSentOnceOrAgain()
+        {
+            using (new Device("0091"))
+            {
+                Form_SonPRG2 form = Program.Start();
+                ComPortFormMain window = Show(form);
+                foreach (string str_Line in new[] { "&01R1L", "&01R2L", "$01SN" })
+                    Send(window, str_Line);
+                Gui.Until(() => Items(window, "checkedListBox_RxHistory").Length == 3);
+                Gui.Click(window, "button_CheckAllTx");
+                Assert.Equal(3, Gui.Run(() => Gui.Field<CheckedListBox>(window, "checkedListBox_TxHistory").CheckedItems.Count));
+                Gui.Click(window, "button_UnCheckAllTx");
+                Assert.Equal(0, Gui.Run(() => Gui.Field<CheckedListBox>(window, "checkedListBox_TxHistory").CheckedItems.Count));
+                Click(window, "checkedListBox_TxHistory", 2);
+                Gui.Click(window, "button_ClearTxHistory");
+                Assert.Equal(new[] { "$01SN", "&01R2L" }, Items(window, "checkedListBox_TxHistory"));
+                Gui.Click(window, "button_CheckAllRx");
+                Gui.Click(window, "button_UnCheckAllRx");
+                Click(window, "checkedListBox_RxHistory", 0);
+                Gui.Click(window, "button_ClearRxHistory");
+                Assert.Equal(new[] { "!01R2L00<cr>", "!01R1L00<cr>" }, Items(window, "checkedListBox_RxHistory"));
+
+                Gui.Click(window, "button_CheckAllTx");
+                Gui.Click(window, "button_TransmitTXHistory");
+                Gui.Until(() => Items(window, "checkedListBox_RxHistory").Length == 4);
+                Gui.Pump();
+                Assert.Equal(new[] { "!01R2L00<cr>", "!01SN0091<cr>" }, Items(window, "checkedListBox_RxHistory").Take(2).ToArray());
+                Assert.Equal(new[] { "$01SN", "&01R2L" }, Items(window, "checkedListBox_TxHistory"));
+
+                // Again and again while "повторять отправку каждые" stays checked.
+                Gui.Posted posted = Gui.Post(() => Gui.Field<CheckBox>(window, "checkBox_IsRepeat").Checked = true);
+                Gui.Until(() => Items(window, "checkedListBox_RxHistory").Length >= 10);
+                Gui.Post(() => Gui.Field<CheckBox>(window, "checkBox_IsRepeat").Checked = false);
+                posted.Wait();
+                Assert.Equal(2, Items(window, "checkedListBox_TxHistory").Length);
+                Program.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void SendingTheCheckedLinesStopsAfterALineThatGetsNoAnswer()
+        {
+            using (new Device("0091"))
+            {
+                Form_SonPRG2 form = Program.Start();
+                ComPortFormMain window = Show(form);
+                Send(window, "$01SN");
+                Gui.Until(() => Items(window, "checkedListBox_RxHistory").Length == 1);
+                Send(window, "$05SN");
+                Gui.Run(() => Gui.Field<CheckedListBox>(window, "checkedListBox_RxHistory").Items.Clear());
+                Gui.Click(window, "button_CheckAllTx");
+                Gui.Click(window, "button_TransmitTXHistory");
+                Gui.Pump(500);
+                Assert.Empty(Items(window, "checkedListBox_RxHistory"));
+                Program.Stop(form);
+            }
+        }
+
+        [Fact]
+        public void CheckedLinesAreSavedToCmdAndMsgFilesAndCmdLinesAreAddedBack()
+        {
+            string str_Dir = Path.Combine(Path.GetTempPath(), "ports" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(str_Dir);
+            using (new Device("0091"))
+            {
+                Form_SonPRG2 form = Program.Start();
+                ComPortFormMain window = Show(form);
+                Send(window, "&01R1L");
+                Send(window, "$01SN");
+                Gui.Until(() => Items(window, "checkedListBox_RxHistory").Length == 2);
+                Gui.Click(window, "button_CheckAllTx");
+                Gui.Click(window, "button_CheckAllRx");
+
+                // Another ending is refused and the dialog comes back.
+                SaveFileDialog save = Gui.Field<SaveFileDialog>(window, "saveFileDialog_Menu");
+                Gui.Posted posted = Gui.Post(() => Gui.Field<MenuItem>(window, "menuItem_File_SaveTx").PerformClick());
+                Gui.FileDialog(save, Path.Combine(str_Dir, "lines.log"));
+                Assert.Equal("ComPort  Недопустимое имя файла", Gui.Answer()[0]);
+                Gui.FileDialog(save, Path.Combine(str_Dir, "testcmd.txt"));
+                posted.Wait();
+                Assert.Equal(new[] { "$01SN", "&01R1L" }, File.ReadAllLines(Path.Combine(str_Dir, "testcmd.txt")));
+                Assert.False(File.Exists(Path.Combine(str_Dir, "lines.log")));
+
+                posted = Gui.Post(() => Gui.Field<MenuItem>(window, "menuItem_File_SaveRx").PerformClick());
+                Gui.FileDialog(save, Path.Combine(str_Dir, "testmsg.txt"));
+                posted.Wait();
+                Assert.Equal(new[] { "!01SN0091<cr>", "!01R1L00<cr>" }, File.ReadAllLines(Path.Combine(str_Dir, "testmsg.txt")));
+
+                posted = Gui.Post(() => Gui.Field<MenuItem>(window, "menuItem_File_Open").PerformClick());
+                Gui.FileDialog(Gui.Field<OpenFileDialog>(window, "openFileDialog_Menu"), Path.Combine(str_Dir, "testcmd.txt"));
+                posted.Wait();
+                Assert.Equal(new[] { "&01R1L", "$01SN", "$01SN", "&01R1L" }, Items(window, "checkedListBox_TxHistory"));
+                Program.Stop(form);
+            }
+            Directory.Delete(str_Dir, true);
+        }
+
+        [Fact]
+        public void TheHexSwitchHideAboutAndExitAndANewWindowAfterExit()
+        {
+            using (var device = new Device("0091"))
+            {
+                Form_SonPRG2 form = Program.Start();
+                ComPortFormMain window = Show(form);
+                Gui.Run(() => Gui.Field<MenuItem>(window, "menuItem_Custom_Input_HEX").PerformClick());
+                Gui.Run(() =>
+                {
+                    Assert.True(Gui.Field<MenuItem>(window, "menuItem_Custom_Input_HEX").Checked);
+                    Assert.False(Gui.Field<MenuItem>(window, "menuItem_Custom_Input_ASCII").Checked);
+                    Assert.Equal("HEX", Gui.Field<ToolBar>(window, "toolBar_Main").Buttons[0].Text);
+                });
+                Send(window, "$01SN");
+                Gui.Until(() => Items(window, "checkedListBox_RxHistory").Length == 1);
+                Assert.Equal("0", Gui.Run(() => Gui.Field<TextBox>(window, "textBox_Accepted").Text));
+                Gui.Run(() => Gui.Call(Gui.Field<ToolBar>(window, "toolBar_Main"), "OnButtonClick",
+                    new ToolBarButtonClickEventArgs(Gui.Field<ToolBar>(window, "toolBar_Main").Buttons[0])));
+                Assert.Equal("ASCII", Gui.Run(() => Gui.Field<ToolBar>(window, "toolBar_Main").Buttons[0].Text));
+
+                Gui.Run(() => Gui.Call(Gui.Field<ToolBar>(window, "toolBar_Main"), "OnButtonClick",
+                    new ToolBarButtonClickEventArgs(Gui.Field<ToolBar>(window, "toolBar_Main").Buttons.Cast<ToolBarButton>().Single(b => (string)b.Tag == "Hide"))));
+                Assert.False(Gui.Run(() => window.Visible));
+                window = Show(form);
+
+                Gui.Posted posted = Gui.Post(() => Gui.Field<MenuItem>(window, "menuItem_Help_About").PerformClick());
+                Assert.Equal("о программе", Gui.Answer()[0]);
+                posted.Wait();
+
+                posted = Gui.Post(() => Gui.Field<MenuItem>(window, "menuItem_File_Exit").PerformClick());
+                Assert.Equal("ComPort Выбор сценария работы", Gui.Answer("Нет")[0]);
+                posted.Wait();
+                Assert.True(Gui.Run(() => window.IsDisposed));
+
+                ComPortFormMain newWindow = Show(form);
+                Assert.NotSame(window, newWindow);
+                Assert.Equal(device.Link, newWindow.rs232_CommPort.PortName);
+                Gui.Click(newWindow, "button_PortOnOff");
+                Assert.True(newWindow.rs232_CommPort.IsOpen);
+                Program.Stop(form);
+                Gui.Run(() => newWindow.Close());
+            }
+        }
+
+        [Fact]
+        public void TheSavedDefaultsAreShownByTheNextPortWindow()
+        {
+            File.Delete("SonPRG2M.ComPort.xml");
+            ComPortFormMain window = Gui.Run(() =>
+            {
+                ComPortFormMain first = new ComPortFormMain();
+                first.Show();
+                first.Location = new Point(77, 88);
+                Gui.Field<ComboBox>(first, "comboBox_BaudRate").SelectedItem = "9600";
+                Gui.Field<ComboBox>(first, "comboBox_Parity").SelectedIndex = 2;
+                Gui.Field<ComboBox>(first, "comboBox_StopBits").SelectedIndex = 1;
+                Gui.Field<ComboBox>(first, "comboBox_DataBits").SelectedItem = "7";
+                Gui.Field<ComboBox>(first, "comboBox_StreamControl").SelectedIndex = 1;
+                Assert.True(Gui.Shortcut(first, Keys.Control | Keys.S));
+                first.Close();
+                ComPortFormMain next = new ComPortFormMain();
+                next.FormMain_Load();
+                return next;
+            });
+            Gui.Run(() =>
+            {
+                Assert.Equal("9600", Gui.Field<ComboBox>(window, "comboBox_BaudRate").SelectedItem);
+                Assert.Equal(2, Gui.Field<ComboBox>(window, "comboBox_Parity").SelectedIndex);
+                Assert.Equal(1, Gui.Field<ComboBox>(window, "comboBox_StopBits").SelectedIndex);
+                Assert.Equal("7", Gui.Field<ComboBox>(window, "comboBox_DataBits").SelectedItem);
+                Assert.Equal(1, Gui.Field<ComboBox>(window, "comboBox_StreamControl").SelectedIndex);
+                Assert.Equal(new Point(77, 88), window.Location);
+                window.Dispose();
+            });
+            File.Delete("SonPRG2M.ComPort.xml");
+        }
+    }
+}
