@@ -241,6 +241,7 @@ namespace SonPRG2M.Tests
     /// <summary>The program's main window, built by its constructor as Main builds it, then shown.</summary>
     public static class Program
     {
+
         public static Form_SonPRG2 Build()
         {
             // What a failed test left open must not stand in for this test's windows.
@@ -262,7 +263,7 @@ namespace SonPRG2M.Tests
             return form;
         }
 
-        public static void Stop(Form form)
+        public static void Stop(Form_SonPRG2 form)
         {
             Gui.Run(() =>
             {
@@ -270,6 +271,9 @@ namespace SonPRG2M.Tests
                     open.Hide();
                 form.Close();
                 form.Dispose();
+                // As at the program's end: the next start's register window is the first again.
+                ValtevikDevice registerWindow = Gui.Field<ValtevikDevice>(form, "valtevikDevice_Work");
+                if (registerWindow != null) registerWindow.Dispose();
             });
         }
     }
