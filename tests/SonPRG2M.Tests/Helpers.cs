@@ -263,6 +263,15 @@ namespace SonPRG2M.Tests
             return form;
         }
 
+        /// <summary>A service window of the main window, opened by its shortcut.</summary>
+        public static T Open<T>(Form_SonPRG2 form, Keys keys, string str_Field) where T : Form
+        {
+            Assert.True(Gui.Run(() => Gui.Shortcut(form, keys)));
+            T window = Gui.Field<T>(form, str_Field);
+            Gui.Until(() => window.Visible);
+            return window;
+        }
+
         public static void Stop(Form_SonPRG2 form)
         {
             Gui.Run(() =>

@@ -16,15 +16,23 @@ namespace SonPRG2M.Tests
         /// </summary>
         private static ComPortFormMain Show(Form_SonPRG2 form)
         {
-            Assert.True(Gui.Run(() => Gui.Shortcut(form, Keys.Control | Keys.M)));
-            ComPortFormMain window = Gui.Field<ComPortFormMain>(form, "comPortFormMain_Custom");
-            Gui.Until(() => window.Visible);
+            ComPortFormMain window = Program.Open<ComPortFormMain>(form, Keys.Control | Keys.M, "comPortFormMain_Custom");
             Gui.Run(() =>
             {
                 Gui.Field<CheckedListBox>(window, "checkedListBox_TxHistory").Items.Clear();
                 Gui.Field<CheckedListBox>(window, "checkedListBox_RxHistory").Items.Clear();
             });
             return window;
+        }
+
+        /// <summary>A click on a button of the toolbar: 0 ASCII/HEX, 1 CR, 2 ClearTx, 4 Hide.</summary>
+        private static void Press(ComPortFormMain window, int int_Button)
+        {
+            Gui.Run(() =>
+            {
+                ToolBar toolBar = Gui.Field<ToolBar>(window, "toolBar_Main");
+                Gui.Call(toolBar, "OnButtonClick", new ToolBarButtonClickEventArgs(toolBar.Buttons[int_Button]));
+            });
         }
 
         private static string[] Items(ComPortFormMain window, string str_List)
@@ -135,13 +143,11 @@ namespace SonPRG2M.Tests
                 Gui.Posted posted = Gui.Post(() => Gui.Field<TextBox>(window, "textBox_BufferTX").Text = "0123456789ABCDEFG");
                 Assert.StartsWith("Должно быть не более 16 символов!", Gui.Answer()[1]);
                 posted.Wait();
-                Gui.Run(() => Gui.Call(Gui.Field<ToolBar>(window, "toolBar_Main"), "OnButtonClick",
-                    new ToolBarButtonClickEventArgs(Gui.Field<ToolBar>(window, "toolBar_Main").Buttons[1])));
+                Press(window, 1);
                 posted = Gui.Post(() => Gui.Field<TextBox>(window, "textBox_BufferTX").Text = "0123456789ABCDEF");
                 Assert.StartsWith("Должно быть не более 15 символов!", Gui.Answer()[1]);
                 posted.Wait();
-                Gui.Run(() => Gui.Call(Gui.Field<ToolBar>(window, "toolBar_Main"), "OnButtonClick",
-                    new ToolBarButtonClickEventArgs(Gui.Field<ToolBar>(window, "toolBar_Main").Buttons[2])));
+                Press(window, 2);
                 Send(window, "&01R0L");
                 Gui.Until(() => Items(window, "checkedListBox_RxHistory").Length == 2);
                 Gui.Pump();
@@ -270,12 +276,10 @@ namespace SonPRG2M.Tests
                 Send(window, "$01SN");
                 Gui.Until(() => Items(window, "checkedListBox_RxHistory").Length == 1);
                 Assert.Equal("0", Gui.Run(() => Gui.Field<TextBox>(window, "textBox_Accepted").Text));
-                Gui.Run(() => Gui.Call(Gui.Field<ToolBar>(window, "toolBar_Main"), "OnButtonClick",
-                    new ToolBarButtonClickEventArgs(Gui.Field<ToolBar>(window, "toolBar_Main").Buttons[0])));
+                Press(window, 0);
                 Assert.Equal("ASCII", Gui.Run(() => Gui.Field<ToolBar>(window, "toolBar_Main").Buttons[0].Text));
 
-                Gui.Run(() => Gui.Call(Gui.Field<ToolBar>(window, "toolBar_Main"), "OnButtonClick",
-                    new ToolBarButtonClickEventArgs(Gui.Field<ToolBar>(window, "toolBar_Main").Buttons.Cast<ToolBarButton>().Single(b => (string)b.Tag == "Hide"))));
+                Press(window, 4);
                 Assert.False(Gui.Run(() => window.Visible));
                 window = Show(form);
 

@@ -10,10 +10,7 @@ namespace SonPRG2M.Tests
         /// <summary>The register window as Ctrl+A shows it.</summary>
         private static ValtevikDevice Show(Form_SonPRG2 form)
         {
-            Assert.True(Gui.Run(() => Gui.Shortcut(form, Keys.Control | Keys.A)));
-            ValtevikDevice window = Gui.Field<ValtevikDevice>(form, "valtevikDevice_Work");
-            Gui.Until(() => window.Visible);
-            return window;
+            return Program.Open<ValtevikDevice>(form, Keys.Control | Keys.A, "valtevikDevice_Work");
         }
 
         private static void Set(ValtevikDevice window, string str_Field, int int_Value)
