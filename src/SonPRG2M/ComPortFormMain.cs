@@ -1645,7 +1645,12 @@ namespace SonPRG2M
 		//(например, маштаб) будут сохранены и открыты (показаны) в той же ситуации
 		private void menuItem_File_Hide_Click(object sender, System.EventArgs e)
 		{
-			this.Hide();
+			// Shown with ShowDialog (Shift+Esc), the dialog is ended instead: under Mono, Hide()
+			// would leave its owner disabled.
+			if(this.Modal)
+				this.DialogResult = DialogResult.Cancel;
+			else
+				this.Hide();
 		}
 		//Сохранение текущих параметров как стандартных значений для следующего запуска
 		private void menuItem_File_SaveAsDefault_Click(object sender, System.EventArgs e)
@@ -1772,7 +1777,7 @@ namespace SonPRG2M
 					ClearTx_OnOff(); // смена режима очистки строки ввода Tx после отправки
 					break;
 				case "Hide":
-					this.Hide(); // скрываем окно без изменения параметров и содержимого
+					menuItem_File_Hide_Click(sender, e); // скрываем окно без изменения параметров и содержимого
 					break;
 			}
 		}

@@ -152,6 +152,16 @@ namespace SonPRG2M.Tests
             return (bool)method.Invoke(control, args);
         }
 
+        /// <summary>
+        /// A real key press (xdotool's key names) on the form's X window. The form takes the focus
+        /// first: with no window manager, nothing gives it back after a dialog has closed.
+        /// </summary>
+        public static void Key(Form form, string str_Keys)
+        {
+            long long_Window = Run(() => { form.Activate(); form.Focus(); return form.Handle.ToInt64(); });
+            Process.Start("xdotool", "windowfocus --sync " + long_Window + " key " + str_Keys).WaitForExit();
+        }
+
         public static T Field<T>(object target, string str_Name)
         {
             for (Type type = target.GetType(); type != null; type = type.BaseType)

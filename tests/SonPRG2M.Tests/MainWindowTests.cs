@@ -286,21 +286,28 @@ namespace SonPRG2M.Tests
         }
 
         [Fact]
-        public void ShiftEscOpensThePortWindowAsADialog()
+        public void ShiftEscOpensThePortWindowAsADialogAndHidingOrClosingItGivesTheWindowBack()
         {
             using (new Device("0091"))
             {
                 Form_SonPRG2 form = Program.Start();
-                long long_Window = Gui.Run(() => form.Handle.ToInt64());
-                // A real key press, so that the form reads Shift from the keyboard's state.
-                System.Diagnostics.Process.Start("xdotool", "windowfocus --sync " + long_Window + " key shift+Escape").WaitForExit();
-                ComPortFormMain portWindow = Gui.WaitForm<ComPortFormMain>();
-                Gui.Run(() =>
+                foreach (bool bool_Hide in new[] { true, false })
                 {
-                    Assert.True(portWindow.Modal);
-                    portWindow.Close();
-                });
-                Gui.Until(() => !portWindow.Visible);
+                    // Real key presses: the form reads Shift from the keyboard's state, and a
+                    // window left disabled by the dialog takes no key.
+                    Gui.Key(form, "shift+Escape");
+                    ComPortFormMain portWindow = Gui.WaitForm<ComPortFormMain>();
+                    Assert.True(Gui.Run(() => portWindow.Modal));
+                    if (bool_Hide)
+                        PortWindowTests.Press(portWindow, 4);
+                    else
+                        Gui.Run(() => portWindow.Close());
+                    Gui.Until(() => !portWindow.Visible);
+                    Gui.Key(form, "F1");
+                    AboutBoxPwrSrc about = Gui.WaitForm<AboutBoxPwrSrc>();
+                    Gui.Run(() => Gui.Controls<Button>(about).Single().PerformClick());
+                    Gui.Until(() => !about.Visible);
+                }
                 Program.Stop(form);
             }
         }
