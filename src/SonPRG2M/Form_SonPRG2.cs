@@ -903,7 +903,8 @@ namespace SonPRG2M
 		private void menuItem_CommPort_Click(object sender, System.EventArgs e)
 		{
 			// Showing a form that was closed throws ObjectDisposedException, so a fresh one is
-			// created, with the port name that the constructor copied.
+			// created, with the port name that the constructor copied, and handed on to the
+			// register window that "Пуск" works through.
 			try
 			{
 				comPortFormMain_Custom.Show();
@@ -912,6 +913,8 @@ namespace SonPRG2M
 			{
 				comPortFormMain_Custom		= new ComPortFormMain();
 				comPortFormMain_Custom.rs232_CommPort.PortName	= commPort_This.PortName;
+				valtevikDevice_Work.comPortFormMain_Extra	= comPortFormMain_Custom;
+				valtevikDevice_Work.rs232_CommPort			= comPortFormMain_Custom.rs232_CommPort;
 				comPortFormMain_Custom.Show();
 			}
 		}

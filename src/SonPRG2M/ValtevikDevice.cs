@@ -36,7 +36,7 @@ namespace SonPRG2M
 		/// Dispose lowers it.
 		/// </summary>
 		private static byte byte_DeviceCount = 0;
-		Rs232 rs232_CommPort;
+		public Rs232 rs232_CommPort;
 		private byte byte_DeviceAddress;
 		internal GroupBox groupBox1;
 		private GroupBox groupBox2;

@@ -26,7 +26,7 @@ namespace SonPRG2M.Tests
         }
 
         /// <summary>A click on a button of the toolbar: 0 ASCII/HEX, 1 CR, 2 ClearTx, 4 Hide.</summary>
-        private static void Press(ComPortFormMain window, int int_Button)
+        internal static void Press(ComPortFormMain window, int int_Button)
         {
             Gui.Run(() =>
             {
@@ -260,7 +260,7 @@ namespace SonPRG2M.Tests
         }
 
         [Fact]
-        public void TheHexSwitchHideAboutAndExitAndANewWindowAfterExit()
+        public void TheHexSwitchHideAboutAndExitAndANewWindowAfterExitThatPuskAndTheRegisterWindowUse()
         {
             using (var device = new Device("0091"))
             {
@@ -297,6 +297,19 @@ namespace SonPRG2M.Tests
                 Assert.Equal(device.Link, newWindow.rs232_CommPort.PortName);
                 Gui.Click(newWindow, "button_PortOnOff");
                 Assert.True(newWindow.rs232_CommPort.IsOpen);
+
+                MainWindowTests.Dial(form, 2, 5, 3, 0xA);
+                Gui.Click(form, "btnStart");
+                form_Journal journal = Gui.Field<form_Journal>(form, "form_Journal_New");
+                Assert.Equal(((0x25 * 256 + 3 * 16 + 0xA) & 0xFF).ToString(), Gui.Run(() => journal.dataTable_Main.Rows[0]["Result"]));
+                ValtevikDevice registerWindow = Program.Open<ValtevikDevice>(form, Keys.Control | Keys.A, "valtevikDevice_Work");
+                Gui.Click(registerWindow, "button_GetVersionAndType");
+                Gui.Run(() =>
+                {
+                    Assert.Equal("00", Gui.Field<TextBox>(registerWindow, "textBox_ProgVersion").Text);
+                    Assert.Equal("91", Gui.Field<TextBox>(registerWindow, "textBox_DeviceType").Text);
+                    Assert.Equal("ValtevikDevice Адрес = 01", registerWindow.Text);
+                });
                 Program.Stop(form);
                 Gui.Run(() => newWindow.Close());
             }
