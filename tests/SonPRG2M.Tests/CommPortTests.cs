@@ -99,10 +99,12 @@ namespace SonPRG2M.Tests
                 Gui.Posted posted = Gui.Post(() => form = new Form_SonPRG2());
                 ValtevikDevices dialog = Gui.WaitForm<ValtevikDevices>();
                 string[] items = Gui.Run(() => dialog.comboBox_ValtevikDevices.Items.Cast<object>().Select(o => o.ToString()).ToArray());
-                Assert.Equal(new[] { "Соната-ПРГ2 (арт. 40100)[" + bridge.Link + "]", "Соната-ПРГ2 (арт. 40103)[" + unit.Link + "]" }, items.OrderBy(s => s).ToArray());
+                string str_Bridge = CommPort.Response_Description["!01SN0091\r"] + "[" + bridge.Link + "]";
+                string str_Unit = CommPort.Response_Description["!01SN0100\r"] + "[" + unit.Link + "]";
+                Assert.Equal(new[] { str_Bridge, str_Unit }.OrderBy(s => s).ToArray(), items.OrderBy(s => s).ToArray());
                 Gui.Run(() =>
                 {
-                    dialog.comboBox_ValtevikDevices.SelectedItem = "Соната-ПРГ2 (арт. 40103)[" + unit.Link + "]";
+                    dialog.comboBox_ValtevikDevices.SelectedItem = str_Unit;
                     dialog.button_OK.PerformClick();
                 });
                 posted.Wait();
