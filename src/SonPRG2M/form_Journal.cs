@@ -890,18 +890,31 @@ namespace SonPRG2M
 		{
             foreach (DataRow row in dataTable_Main.Rows)
                 row["Select"] = true;
+			ShowSelection();
 		}
 
 		private void button_UnSelectAll_Click(object sender, System.EventArgs e)
 		{
 			foreach (DataRow row in dataTable_Main.Rows)
 				row["Select"] = false;
+			ShowSelection();
 		}
 
 		private void button_InvertSelection_Click(object sender, System.EventArgs e)
 		{
 			foreach (DataRow row in dataTable_Main.Rows)
 				row["Select"] = !((bool) row["Select"]);
+			ShowSelection();
+		}
+
+		// Mono's DataGrid repaints no row whose value is changed from code, and it keeps the check
+		// box of the current row as it was when its edit began (moving to another row would write
+		// that back), so the edit is dropped and the grid repainted.
+		private void ShowSelection()
+		{
+			if (dataTable_Main.Rows.Count > 0)
+				dataGrid_Journal.EndEdit(dataGrid_Journal.TableStyles[0].GridColumnStyles[0], dataGrid_Journal.CurrentRowIndex, true);
+			dataGrid_Journal.Invalidate();
 		}
 
 		private void button_Delete_Click(object sender, System.EventArgs e)

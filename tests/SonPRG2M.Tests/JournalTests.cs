@@ -110,14 +110,28 @@ namespace SonPRG2M.Tests
             using (new Device("0091"))
             {
                 Form_SonPRG2 form = Program.Start();
+                // An empty journal has no current row to show.
+                Gui.Click(Journal(form), "button_SelectAll");
+                Assert.True(Gui.Run(() => Gui.Shortcut(form, Keys.Control | Keys.J)));
                 form_Journal journal = Journal(form, new[] { 0, 1, 0, 0 }, new[] { 0, 2, 0, 0 }, new[] { 0, 3, 0, 0 });
-                Gui.Click(journal, "button_SelectAll");
-                Assert.Equal(new[] { true, true, true }, Selected(journal));
-                Gui.Click(journal, "button_UnSelectAll");
-                Assert.Equal(new[] { false, false, false }, Selected(journal));
+                DataGrid grid = Gui.Field<DataGrid>(journal, "dataGrid_Journal");
+                int int_Repaints = 0;
+                Gui.Run(() => grid.Invalidated += (sender, e) => { if (e.InvalidRect.Contains(grid.ClientRectangle)) int_Repaints++; });
+                // Each button has the whole grid repainted, and the check box of the current row,
+                // which the grid is editing, shows the new value too: moving to another row must
+                // not write the old one back.
+                Action<string, bool[]> press = (str_Button, expected) =>
+                {
+                    int int_Before = Gui.Run(() => int_Repaints);
+                    Gui.Click(journal, str_Button);
+                    Assert.True(Gui.Run(() => int_Repaints) > int_Before);
+                    Gui.Run(() => grid.CurrentRowIndex = (grid.CurrentRowIndex + 1) % 3);
+                    Assert.Equal(expected, Selected(journal));
+                };
+                press("button_SelectAll", new[] { true, true, true });
+                press("button_UnSelectAll", new[] { false, false, false });
                 Select(journal, 0);
-                Gui.Click(journal, "button_InvertSelection");
-                Assert.Equal(new[] { false, true, true }, Selected(journal));
+                press("button_InvertSelection", new[] { false, true, true });
                 Gui.Click(journal, "button_Delete");
                 Assert.Equal(new object[] { (byte)1 }, Gui.Run(() => journal.dataTable_Main.Rows.Cast<DataRow>().Select(r => r["Number"]).ToArray()));
                 Program.Stop(form);
