@@ -914,7 +914,6 @@ namespace SonPRG2M
 				comPortFormMain_Custom		= new ComPortFormMain();
 				comPortFormMain_Custom.rs232_CommPort.PortName	= commPort_This.PortName;
 				valtevikDevice_Work.comPortFormMain_Extra	= comPortFormMain_Custom;
-				valtevikDevice_Work.rs232_CommPort			= comPortFormMain_Custom.rs232_CommPort;
 				comPortFormMain_Custom.Show();
 			}
 		}

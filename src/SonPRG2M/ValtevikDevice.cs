@@ -36,7 +36,8 @@ namespace SonPRG2M
 		/// Dispose lowers it.
 		/// </summary>
 		private static byte byte_DeviceCount = 0;
-		public Rs232 rs232_CommPort;
+		// The port of the port window the form works through, which its owner may replace.
+		Rs232 rs232_CommPort { get { return comPortFormMain_Extra.rs232_CommPort; } }
 		private byte byte_DeviceAddress;
 		internal GroupBox groupBox1;
 		private GroupBox groupBox2;
@@ -100,7 +101,6 @@ namespace SonPRG2M
 			++byte_DeviceCount;
 			this.byte_DeviceAddress = byte_DeviceCount;
 			this.comPortFormMain_Extra = comPortFormMain_ExtraIn;
-			rs232_CommPort = comPortFormMain_ExtraIn.rs232_CommPort;
 		}
 
 		
