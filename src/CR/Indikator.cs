@@ -50,6 +50,10 @@ namespace CR
                 {
                     components.Dispose();
                 }
+                graphics_This.Dispose();
+                brushBlack.Dispose();
+                brushGreen.Dispose();
+                brushLime.Dispose();
             }
             base.Dispose( disposing );
         }

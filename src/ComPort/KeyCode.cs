@@ -42,7 +42,7 @@ namespace ComPort
             // The list must exist before the Add calls below, because AllKeys returns this field.
             arrayList_AllKeys = new System.Collections.ArrayList();
             AllKeys.Add(new KeyCode("NULL", 0x00));
-            AllKeys.Add(new KeyCode("SON", 0x01));
+            AllKeys.Add(new KeyCode("SOH", 0x01));
             AllKeys.Add(new KeyCode("STX", 0x02));
             AllKeys.Add(new KeyCode("ETX", 0x03));
             AllKeys.Add(new KeyCode("EOT", 0x04));

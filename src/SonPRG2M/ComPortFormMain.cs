@@ -754,6 +754,7 @@ namespace SonPRG2M
 			this.comboBox_Ports.Name = "comboBox_Ports";
 			this.comboBox_Ports.Size = new System.Drawing.Size(72, 21);
 			this.comboBox_Ports.TabIndex = 1;
+			this.comboBox_Ports.SelectionChangeCommitted += new System.EventHandler(this.comboBox_Ports_SelectionChangeCommitted);
 			// 
 			// label3
 			// 
@@ -1588,9 +1589,8 @@ namespace SonPRG2M
 			rs232_CommPort.event_DataReceived += new Rs232.delegate_DataReceived(this.m_CommPort_event_DataReceived); // Сообщение об успешном приеме в текстовом поле
 			rs232_CommPort.DataReceived += new SerialDataReceivedEventHandler(rs232_CommPort_DataReceived);
 			rs232_CommPort.PinChanged += new SerialPinChangedEventHandler(rs232_CommPort_PinChanged); // Сообщение об изменении состояния линий порта
-			// Cross-thread checks are turned off because the port events update controls directly
-			// from a non-UI thread. If this line is removed, those updates throw under the
-			// debugger.
+			// Cross-thread checks are turned off for PinChanged, which SerialPort raises on a thread
+			// of its own; Rs232's line events come on the thread that started the exchange.
 			System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
 		}
 		//Сообщение об обнаружении байт в буфере
@@ -1781,6 +1781,12 @@ namespace SonPRG2M
 					break;
 			}
 		}
+		//Порт, выбранный пользователем в списке, открывается вместо переданного главным окном
+		//(выбор по умолчанию при загрузке окна имени порта не меняет)
+		private void comboBox_Ports_SelectionChangeCommitted(object sender, System.EventArgs e)
+		{
+			rs232_CommPort.PortName=comboBox_Ports.SelectedItem.ToString();
+		}
 		//Команда на открытие или закрытие порта
 		private void button_PortOnOff_Click(object sender, System.EventArgs e)
 		{
@@ -1799,20 +1805,21 @@ namespace SonPRG2M
 				{
 					// SelectedItem is null if the user typed into a combo box instead of picking an
 					// item, and then the parse throws. That exception is caught by the outer catch
-					// below, which only appends its message to str_MessText and shows nothing.
+					// below, which shows its message.
 					int int_BaudRate=int.Parse(comboBox_BaudRate.SelectedItem.ToString());
 					int int_DataBits=int.Parse(comboBox_DataBits.SelectedItem.ToString());
 					rs232_CommPort.BaudRate=int_BaudRate;
 					rs232_CommPort.DataBits=int_DataBits;
+					rs232_CommPort.Parity=new Parity[] {Parity.None,Parity.Even,Parity.Mark,Parity.Odd,Parity.Space}[comboBox_Parity.SelectedIndex]; // в порядке списка чётности
+					rs232_CommPort.StopBits=(StopBits)int.Parse(comboBox_StopBits.SelectedItem.ToString());
+					rs232_CommPort.Handshake=(Handshake)comboBox_StreamControl.SelectedIndex; // Нет, Xon/Xoff, Аппаратное
 					rs232_CommPort.ReadTimeout=100;
 					rs232_CommPort.WriteTimeout=100;
 					rs232_CommPort.NewLine="\r";
                    // вывести сообщение об ошибке открытия СОМ порта (на русском)
                     str_MessTitle = "Ошибка открытия СОМ порта";
-					// Open failures are reported by the inner catches, but execution then goes on
-					// to DiscardInBuffer on a closed port. That call throws, and the outer catch
-					// closes the port. As a result the button text and the enabled state of the
-					// controls stay in the closed state.
+					// Open failures are reported by the inner catches, and the port stays closed
+					// with the button text and the controls in the closed state.
 					try{rs232_CommPort.Open();} // Открытие COM-порта
 					catch(InvalidOperationException exception)
 					{str_MessText="Заданный порт уже открыт другой программой.\nСистемное сообщение:\n"+exception.Message;ValtevikMsgBoxCall.ShowError(str_MessText,str_MessTitle);}
@@ -1822,6 +1829,7 @@ namespace SonPRG2M
 					{str_MessText="СОМ порт находится в нерабочем состоянии.\nСистемное сообщение:\n"+exception.Message;ValtevikMsgBoxCall.ShowError(str_MessText,str_MessTitle);}
 					catch(UnauthorizedAccessException exception)
 					{str_MessText="Нет необходимых прав для открытия СОМ порта.\nСистемное сообщение:\n"+exception.Message;ValtevikMsgBoxCall.ShowError(str_MessText,str_MessTitle);}
+					if(!rs232_CommPort.IsOpen) return; // причина уже показана
 					rs232_CommPort.DiscardInBuffer(); //Очистка входного буфера
 					rs232_CommPort.DiscardOutBuffer();//Очистка выходного буфера
 					button_PortOnOff.Text=str_ClosePort; //изменяем кнопку на " Закрыть порт"
@@ -1839,6 +1847,7 @@ namespace SonPRG2M
 				{
 					str_MessText+=exception.Message;
 					rs232_CommPort.Close();
+					ValtevikMsgBoxCall.ShowError(str_MessText,str_MessTitle);
 				}
                 textBox_BufferTX.Focus();
 			}
@@ -1937,6 +1946,8 @@ namespace SonPRG2M
 				System.Windows.Forms.Application.DoEvents();//ждём 1 мсекунду
 				if((DateTime.Now-beginWaiting).TotalMilliseconds>4000) bool_IsBusy=false;
 			}
+			if(!(rs232_CommPort.IsOpen)) // если порт закрыли во время ожидания, то
+				return false; // выходим из функции
 			// Stale bytes are dropped before the write. Otherwise leftovers from an earlier reply
 			// would be read as the answer to this command.
 			rs232_CommPort.DiscardInBuffer(); // очищаем входной буфер
@@ -2093,16 +2104,20 @@ namespace SonPRG2M
 		{
 			// This handler runs the repeat loop inside the CheckedChanged event itself. It keeps
 			// running until the box is unchecked or no line is checked, and that change can only
-			// arrive through DoEvents in this loop or in the waits it calls. Sleep blocks the UI
-			// for the whole period, so numericUpDown_Period, at least 200 ms, sets how slowly a
-			// click to stop is noticed.
+			// arrive through DoEvents in this loop or in the waits it calls. The period of
+			// numericUpDown_Period, 200 ms to 100 s, is waited in short steps that pump messages,
+			// so the window keeps working and a click to stop ends the wait.
 			while( // цикл продолжается до тех пор,пока
 				checkBox_IsRepeat.Checked && // будет разрешена отправка
 				(checkedListBox_TxHistory.CheckedItems.Count>0) ) // и будут отмеченные строки
 			{
 				TransmitTXHistory(); // отправляем отмеченный набор команд
-				System.Threading.Thread.Sleep(System.Convert.ToInt32(numericUpDown_Period.Value));
-				System.Windows.Forms.Application.DoEvents(); // предоставляем процессорное время Windows
+				DateTime dateTime_NextSending=DateTime.Now.AddMilliseconds(System.Convert.ToInt32(numericUpDown_Period.Value));
+				while(checkBox_IsRepeat.Checked && DateTime.Now<dateTime_NextSending) // ждём период, не останавливая окно
+				{
+					System.Threading.Thread.Sleep(10);
+					System.Windows.Forms.Application.DoEvents(); // предоставляем процессорное время Windows
+				}
 			}
 		}
 		//Сообщение об успешной отправке в текстовом поле
@@ -2205,7 +2220,7 @@ namespace SonPRG2M
 		{
 			textBox_HistoryRX.Clear(); // очищаем строку приёма данных из порта
 			textBox_Accepted.Text=""; // очищаем счётчик принятых данных
-			rs232_CommPort.DiscardInBuffer(); // очищаем входной буфер
+			if(rs232_CommPort.IsOpen) rs232_CommPort.DiscardInBuffer(); // очищаем входной буфер открытого порта
 			button_ClearRX.Enabled=false; // запрещаем ручную очистку строки приёма
 		}
 		//Выбор строки в истории RX

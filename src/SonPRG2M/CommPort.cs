@@ -218,7 +218,7 @@ namespace SonPRG2M
                 devices.comboBox_ValtevikDevices.Visible = false;
                 devices.button_OK.Image = Properties.Resources.Null;
                 devices.ShowDialog();
-                // No unit was found, so PortName is set to the first port.
+                // No unit was found, so PortName is set to the first port, if there is one.
                 str_DeviceDescription = "";
                 num4 = 0;
             }
@@ -235,8 +235,11 @@ namespace SonPRG2M
                 str_DeviceDescription = devices.comboBox_ValtevikDevices.SelectedItem.ToString();
                 num4 = Description_PortIndex[str_DeviceDescription];
             }
-            // The port is left closed with only its name set.
-            base.PortName = portNames[num4];
+            // The port is left closed with only its name set; with no port at all the name stays.
+            if (length > 0)
+            {
+                base.PortName = portNames[num4];
+            }
         }
 
         /// <summary>

@@ -280,8 +280,10 @@ namespace SonPRG2M
 				using (StreamWriter streamWriter = File.CreateText( str_ParamsFileName))
 				{
 					streamWriter.WriteLine("<Location>");
-					streamWriter.WriteLine("X=" + this.Location.X.ToString());
-					streamWriter.WriteLine("Y=" + this.Location.Y.ToString());
+					// A minimized or maximized window keeps its place in RestoreBounds.
+					Point point_Location = (this.WindowState == FormWindowState.Normal) ? this.Location : this.RestoreBounds.Location;
+					streamWriter.WriteLine("X=" + point_Location.X.ToString());
+					streamWriter.WriteLine("Y=" + point_Location.Y.ToString());
 					streamWriter.WriteLine("</Location>");
 
 				}
@@ -1091,27 +1093,32 @@ namespace SonPRG2M
 				// Посылка в мост требуемого режима
 				if(byte_Mode_Old != byte_Mode)
 				{
-					byte_Mode_Old			= byte_Mode;
 					byte byte_ModeNew		= byte_Mode;
 					// Processing stops only when the write fails and the user confirms
-					// cancellation; if the user declines, the next step still runs.
-					if(!valtevikDevice_Work.ReadWrite("M", byte_ValtevikDeviceAddress, 8, ref byte_ModeNew ) && IsCanceled()) 
+					// cancellation; if the user declines, the next step still runs. The value
+					// counts as sent only after a write that went through, so a failed one is
+					// sent again by the next "Пуск".
+					if(valtevikDevice_Work.ReadWrite("M", byte_ValtevikDeviceAddress, 8, ref byte_ModeNew ))
+						byte_Mode_Old		= byte_Mode;
+					else if(IsCanceled()) 
 						return ;
 				}
 				// Посылка в мост требуемого номера устройства
 				if(byte_ReBusDecNumber_Old != byte_ReBusDecNumber)
 				{
-					byte_ReBusDecNumber_Old	= byte_ReBusDecNumber;
 					byte byte_ReBusDecNumberNew	= byte_ReBusDecNumber;
-					if(!valtevikDevice_Work.ReadWrite("M", byte_ValtevikDeviceAddress, 9, ref byte_ReBusDecNumberNew ) && IsCanceled()) 
+					if(valtevikDevice_Work.ReadWrite("M", byte_ValtevikDeviceAddress, 9, ref byte_ReBusDecNumberNew ))
+						byte_ReBusDecNumber_Old	= byte_ReBusDecNumber;
+					else if(IsCanceled()) 
 						return ;
 				}
 				// Посылка в мост требуемого дополнительного параметра
 				if(byte_Data_Old != byte_Data)
 				{
-					byte_Data_Old			= byte_Data;
 					byte byte_DataNew		= byte_Data;
-					if(!valtevikDevice_Work.ReadWrite("M", byte_ValtevikDeviceAddress, 10, ref byte_DataNew ) && IsCanceled())
+					if(valtevikDevice_Work.ReadWrite("M", byte_ValtevikDeviceAddress, 10, ref byte_DataNew ))
+						byte_Data_Old		= byte_Data;
+					else if(IsCanceled())
 						return ;
 				}
 				// Ожидание готовности моста и подача команды на запуск
@@ -1182,9 +1189,8 @@ namespace SonPRG2M
 							valtevikDevice_Work.ReadWrite("L", byte_ValtevikDeviceAddress, 11, ref byte_Result0 );
 							byte_ResultYoungest = byte_Result0;
 							// The second result byte is read only for modes 11 and 12, so mode 10
-							// yields a one-byte result. This test reads the spin control again
-							// rather than the byte_Mode argument.
-							if(10 < spinEdit_Mode.Value)
+							// yields a one-byte result.
+							if(10 < byte_Mode)
 								valtevikDevice_Work.ReadWrite("L", byte_ValtevikDeviceAddress, 12, ref byte_Result1 );
 							break;
 						}
@@ -1264,7 +1270,13 @@ namespace SonPRG2M
 		{
 			if(comPortFormMain_Custom != null)
 				if(e.KeyCode.ToString() == "Escape" && ModifierKeys.ToString() == "Shift")
-					comPortFormMain_Custom.ShowDialog(this);
+				{
+					// Окно, уже показанное или закрытое, показывается (или создаётся вновь) как по Ctrl+M.
+					if(comPortFormMain_Custom.Visible || comPortFormMain_Custom.IsDisposed)
+						menuItem_CommPort_Click(sender, e);
+					else
+						comPortFormMain_Custom.ShowDialog(this);
+				}
 		}
 		#endregion
 

@@ -96,10 +96,11 @@ namespace SonPRG2M
 			InitializeComponent();
 
 			// The first form gets address 1, the second gets 2, and so on. This is set on the
-			// field directly, so it is not sent to the device and not added to the shared address
-			// list.
+			// field directly, so it is not sent to the device; it is taken in the shared address
+			// list until Dispose.
 			++byte_DeviceCount;
 			this.byte_DeviceAddress = byte_DeviceCount;
+			arrayList_DeviceAddresses.Add( this.byte_DeviceAddress );
 			this.comPortFormMain_Extra = comPortFormMain_ExtraIn;
 		}
 
@@ -121,6 +122,7 @@ namespace SonPRG2M
 			// This runs on every Dispose call, so the count drops again each time Dispose is
 			// called.
 			--byte_DeviceCount;
+			arrayList_DeviceAddresses.Remove( this.byte_DeviceAddress );
 		}
 		
 		#region Windows Form Designer generated code
@@ -941,11 +943,13 @@ namespace SonPRG2M
 					int int_Symbol = comPortFormMain_Extra.str_Received.LastIndexOf("!");
 					int int_CarrReturn = comPortFormMain_Extra.str_Received.LastIndexOf("\r");
 					string str_ReceivedAddress = "00";
-					// If no '!' is found, "00" is parsed. That matches the request only when the
+					// If no '!' with two characters after it is found, "00" is parsed, and two
+					// characters that are not hex give 0. That matches the request only when the
 					// requested address is 00.
-					if ( int_Symbol >= 0 ) 
+					if ( int_Symbol >= 0 && int_Symbol+3 <= comPortFormMain_Extra.str_Received.Length ) 
 						str_ReceivedAddress = comPortFormMain_Extra.str_Received.Substring ( int_Symbol+1 , 2 );
-					byte byte_ReceivedAddress = byte.Parse( str_ReceivedAddress, System.Globalization.NumberStyles.HexNumber ); 
+					byte byte_ReceivedAddress;
+					byte.TryParse( str_ReceivedAddress, System.Globalization.NumberStyles.HexNumber, null, out byte_ReceivedAddress ); 
 				
 					if ( ( int_Question < 0 ) && ( (int_CarrReturn - int_Symbol) == 3 ) && ( byte_ReceivedAddress == byte_Address ) )
 					{
@@ -1066,8 +1070,7 @@ namespace SonPRG2M
 						{
 							str_Reseived = comPortFormMain_Extra.str_Received.Substring ( int_Symbol+1 , 2 );
 							// This sets the byte_CurrentAddress field, not a local. If parsing
-							// fails, the previous field value is what gets reported on the next
-							// line.
+							// fails, the warning below ends the request with no address.
 							byte_CurrentAddress = byte.Parse( str_Reseived, System.Globalization.NumberStyles.HexNumber );
 						}
 						catch (Exception exception_)
@@ -1075,6 +1078,8 @@ namespace SonPRG2M
 							ValtevikMsgBoxCall.ShowWarning ( "Ошибка в формате принимаемой строки\n"
 								+ "Получена строка:\n" + str_Reseived + "\nСистемное сообщение:\n" + exception_.Message, 
 								"Ошибка при формировании ответа микросхемы");
+							comPortFormMain_Extra.str_Received = "";
+							return;
 						}
 						byte_CurrentAddressOut = byte_CurrentAddress;
 						textBox_WatchAddress.Text = str_Reseived;						
@@ -1119,8 +1124,8 @@ namespace SonPRG2M
 
 		/// <summary>
 		/// Polls the reply text every 100 ms for up to 4 s, pumping UI messages so the port's
-		/// receive handling can fill it. It returns false on timeout, whether or not the user
-		/// confirms stopping.
+		/// receive handling can fill it. On timeout it returns false if the user confirms stopping,
+		/// else it waits another 4 s.
 		/// </summary>
 		private bool Waiting()
 		{
@@ -1146,8 +1151,9 @@ namespace SonPRG2M
 					{
 						// This flips the port form's busy flag instead of setting a fixed value.
 						comPortFormMain_Extra.bool_IsBusy = !comPortFormMain_Extra.bool_IsBusy;
+						return false;
 					}
-					return false;
+					dateTime_Begin = DateTime.Now;
 				}
 			}
 			return true;
@@ -1217,13 +1223,13 @@ namespace SonPRG2M
 					textBox_Modified.Visible = false;
 				}
 				// For a read, the data byte is first loaded with the device address. It is
-				// replaced only if ReadWrite parses a valid reply, so on failure the display shows
-				// that starting value.
+				// replaced only if ReadWrite parses a valid reply; on failure the result stays
+				// hidden.
 				byte byte_Data = ( bool_IsReadOperation ? 
 					(byte)this.numericUpDown_DeviceAddress.Value : (byte)this.numericUpDown_RegisterBits.Value);
 				byte DeviceAdress =  ( bool_IsReadOperation ? 
 					(byte)this.numericUpDown_DeviceAddress.Value : (byte)this.numericUpDown_ChangeAddress.Value);
-				ReadWrite( str_TypeSymbol, 
+				bool bool_IsDone = ReadWrite( str_TypeSymbol, 
 					DeviceAdress, 
 					( bool_IsReadOperation ? 
 					(byte)this.numericUpDown_RegisterNumberForRead.Value : (byte)this.numericUpDown_RegisterNumberForChange.Value ), 
@@ -1237,7 +1243,7 @@ namespace SonPRG2M
 					textBox_Modified.Text = byte_Data.ToString("X2");
 				}
 				// Address 0 gets no reply, so the result panel stays hidden.
-				if (DeviceAdress != 0)
+				if (bool_IsDone && DeviceAdress != 0)
 				{
 					if (bool_IsReadOperation)
 					{
@@ -1301,11 +1307,13 @@ namespace SonPRG2M
 						int_R = comPortFormMain_Extra.str_Received.LastIndexOf("R");
 						int_CarrReturn = comPortFormMain_Extra.str_Received.LastIndexOf("\r");
 						// If there is no 'R', this reads index 1, so a reply of 9 or more
-						// characters is still needed.
-						string str_RorL = comPortFormMain_Extra.str_Received.Substring ( int_R+2 , 1 );
-						if ( int_Question<0 && int_Symbol>=0 && str_RorL == str_TypeSymbol && (int_R - int_Symbol) == 3 && (int_CarrReturn - int_Symbol) == 8 )
+						// characters is still needed; an 'R' in the last two places gives "".
+						string str_RorL = ( int_R+2 < comPortFormMain_Extra.str_Received.Length ) ? comPortFormMain_Extra.str_Received.Substring ( int_R+2 , 1 ) : "";
+						byte byte_Received;
+						if ( int_Question<0 && int_Symbol>=0 && str_RorL == str_TypeSymbol && (int_R - int_Symbol) == 3 && (int_CarrReturn - int_Symbol) == 8 
+							&& byte.TryParse( comPortFormMain_Extra.str_Received.Substring (int_Symbol+6 , 2), System.Globalization.NumberStyles.HexNumber, null, out byte_Received ) )
 						{
-							byte_Data = byte.Parse( comPortFormMain_Extra.str_Received.Substring (int_Symbol+6 , 2), System.Globalization.NumberStyles.HexNumber );
+							byte_Data = byte_Received;
 							bool_ExecutionIsSucceseful = true;
 						}
 					}

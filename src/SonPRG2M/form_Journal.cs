@@ -808,9 +808,10 @@ namespace SonPRG2M
 		{
 			DataGridCell dataGridСcell_Changed = dataGrid_Journal.CurrentCell;
 			// The current row can point past the table, for example right after rows are deleted,
-			// so only rows inside the table are shown.
-			if ( (dataGridСcell_Changed.RowNumber >= 0) && (dataGridСcell_Changed.RowNumber < dataTable_Main.Rows.Count) )
-				Upd(dataTable_Main.Rows[dataGrid_Journal.CurrentCell.RowNumber]);
+			// so only rows inside the table are shown. The row number counts in the grid's view,
+			// which a click on a column header sorts.
+			if ( (dataGridСcell_Changed.RowNumber >= 0) && (dataGridСcell_Changed.RowNumber < dataView_ForGrid.Count) )
+				Upd(dataView_ForGrid[dataGrid_Journal.CurrentCell.RowNumber].Row);
 		}
 
 		private void form_Journal_Closing(object sender, System.ComponentModel.CancelEventArgs e)
@@ -959,9 +960,9 @@ namespace SonPRG2M
                 }
 				Upd(row);
 				((Form_SonPRG2) Owner).DoReBusCommand((byte)row["Number"], (byte)row["Data"], (byte)row["Mode"]);
-				// Cancel is checked only after each command has been sent. The command on the
-				// current row always goes out, and any pause after it is skipped once cancel is
-				// set.
+				// Cancel is checked after each command has been sent and again after its pause. The
+				// command on the current row always goes out, and any pause after it is skipped
+				// once cancel is set.
 				if (((Form_SonPRG2) Owner).bool_IsCancel) return;
 				if (row["Pause"] != DBNull.Value)
 				{
@@ -973,9 +974,10 @@ namespace SonPRG2M
 					{
 						// Sleep blocks the UI thread for the whole pause. Application.DoEvents
 						// runs only afterwards, so a Cancel click made during the pause is
-						// processed then and stops the loop at the next check.
+						// processed then and stops the loop before the next row.
 						System.Threading.Thread.Sleep(int_Sleep);
 						Application.DoEvents();
+						if (((Form_SonPRG2) Owner).bool_IsCancel) return;
 					}
 				}
 			}

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -99,6 +100,20 @@ namespace SonPRG2M.Tests
                         Assert.False(Gui.Field<Control>(journal, view[1]).Visible);
                         Gui.Field<CheckBox>(journal, view[0]).Checked = true;
                     }
+                });
+
+                // A click on the header of "Номер" sorts the rows; the first row of the grid is then 01.
+                Gui.Run(() =>
+                {
+                    DataGrid grid = Gui.Field<DataGrid>(journal, "dataGrid_Journal");
+                    Rectangle cell = grid.GetCellBounds(0, 2);
+                    Point header = new Point(cell.X + cell.Width / 2, cell.Y - 5);
+                    Assert.Equal(DataGrid.HitTestType.ColumnHeader, grid.HitTest(header).Type);
+                    Gui.Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, header.X, header.Y, 0));
+                    Gui.Call(grid, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, header.X, header.Y, 0));
+                    grid.CurrentRowIndex = 1;
+                    grid.CurrentRowIndex = 0;
+                    Assert.Equal("01", Gui.Field<Label>(journal, "label_Number").Text);
                 });
                 Program.Stop(form);
             }
@@ -204,12 +219,12 @@ namespace SonPRG2M.Tests
                 posted.Wait();
                 Assert.Equal(4, Gui.Run(() => journal.dataTable_Main.Rows.Count));
 
-                // Ctrl+Q in the main window, pressed during the first row's pause: the next row is the last.
+                // Ctrl+Q in the main window, pressed during the first row's pause: no other row runs.
                 posted = Gui.Post(() => Gui.Field<Button>(journal, "button_ExecuteSelection").PerformClick());
                 System.Threading.Thread.Sleep(1000);
                 Gui.Post(() => Gui.Shortcut(form, Keys.Control | Keys.Q));
                 posted.Wait();
-                Assert.Equal(6, Gui.Run(() => journal.dataTable_Main.Rows.Count));
+                Assert.Equal(5, Gui.Run(() => journal.dataTable_Main.Rows.Count));
                 Assert.True(form.bool_IsCancel);
                 Program.Stop(form);
             }

@@ -21,6 +21,7 @@ namespace SonPRG2M.Tests
             });
             Gui.Answer(str_Button);
             posted.Wait();
+            Assert.True(Gui.Run(() => box.IsDisposed));
             return bool_Result;
         }
 

@@ -58,7 +58,7 @@ namespace SonPRG2M.Tests
         }
 
         [Fact]
-        public void ThePortIsClosedAndOpenedWithTheChosenSpeedAndDataBitsAndItsListsLocked()
+        public void ThePortIsClosedAndOpenedWithTheChosenSettingsAndItsListsLocked()
         {
             using (new Device("0091"))
             {
@@ -78,6 +78,9 @@ namespace SonPRG2M.Tests
                     Assert.True(Gui.Field<ComboBox>(window, "comboBox_BaudRate").Enabled);
                     Gui.Field<ComboBox>(window, "comboBox_BaudRate").SelectedItem = "9600";
                     Gui.Field<ComboBox>(window, "comboBox_DataBits").SelectedItem = "7";
+                    Gui.Field<ComboBox>(window, "comboBox_Parity").SelectedItem = "EVEN";
+                    Gui.Field<ComboBox>(window, "comboBox_StopBits").SelectedItem = "2";
+                    Gui.Field<ComboBox>(window, "comboBox_StreamControl").SelectedItem = "Xon/Xoff";
                 });
                 Gui.Click(window, "button_PortOnOff");
                 Gui.Run(() =>
@@ -85,6 +88,9 @@ namespace SonPRG2M.Tests
                     Assert.True(window.rs232_CommPort.IsOpen);
                     Assert.Equal(9600, window.rs232_CommPort.BaudRate);
                     Assert.Equal(7, window.rs232_CommPort.DataBits);
+                    Assert.Equal(System.IO.Ports.Parity.Even, window.rs232_CommPort.Parity);
+                    Assert.Equal(System.IO.Ports.StopBits.Two, window.rs232_CommPort.StopBits);
+                    Assert.Equal(System.IO.Ports.Handshake.XOnXOff, window.rs232_CommPort.Handshake);
                     Assert.False(Gui.Field<ComboBox>(window, "comboBox_DataBits").Enabled);
                     Assert.False(Gui.Field<ComboBox>(window, "comboBox_Parity").Enabled);
                 });
@@ -93,9 +99,9 @@ namespace SonPRG2M.Tests
         }
 
         [Fact]
-        public void ATypedSpeedLeavesThePortClosedWithoutAnErrorOutOfTheClick()
+        public void ATypedSpeedOrAnotherPortThatCannotBeOpenedIsSaidOnceAndLeavesThePortClosed()
         {
-            using (new Device("0091"))
+            using (var device = new Device("0091"))
             {
                 Form_SonPRG2 form = Program.Start();
                 ComPortFormMain window = Show(form);
@@ -105,13 +111,30 @@ namespace SonPRG2M.Tests
                     Gui.Field<ComboBox>(window, "comboBox_BaudRate").SelectedIndex = -1;
                     Gui.Field<ComboBox>(window, "comboBox_BaudRate").Text = "1234";
                 });
-                Gui.Click(window, "button_PortOnOff");
+                Gui.Posted posted = Gui.Post(() => Gui.Field<Button>(window, "button_PortOnOff").PerformClick());
+                Assert.Contains("Внутреннее сообщение:", Gui.Answer()[1]);
+                posted.Wait();
                 Gui.Run(() =>
                 {
                     Assert.False(window.rs232_CommPort.IsOpen);
                     Assert.Equal("Открыть порт", Gui.Field<Button>(window, "button_PortOnOff").Text);
+                    Gui.Field<ComboBox>(window, "comboBox_BaudRate").SelectedItem = "2400";
                 });
+
+                // A port the user picks from the list is the one opened; this one does not exist.
+                Assert.Equal(device.Link, window.rs232_CommPort.PortName);
+                Gui.Run(() =>
+                {
+                    ComboBox ports = Gui.Field<ComboBox>(window, "comboBox_Ports");
+                    ports.SelectedItem = "COM2";
+                    Gui.Call(ports, "OnSelectionChangeCommitted", EventArgs.Empty);
+                });
+                Assert.Equal("COM2", window.rs232_CommPort.PortName);
+                posted = Gui.Post(() => Gui.Field<Button>(window, "button_PortOnOff").PerformClick());
+                Assert.Equal("Ошибка открытия СОМ порта", Gui.Answer()[0]);
+                posted.Wait();
                 Assert.False(Gui.BoxOpen());
+                Assert.False(Gui.Run(() => window.rs232_CommPort.IsOpen));
                 Program.Stop(form);
             }
         }
@@ -157,6 +180,11 @@ namespace SonPRG2M.Tests
                 // The main window's "Пуск" still works through this window's port.
                 Gui.Click(form, "btnStart");
                 Assert.Equal(1, Gui.Run(() => Gui.Field<form_Journal>(form, "form_Journal_New").dataTable_Main.Rows.Count));
+
+                // "Очистить" stays enabled after the port is closed, and still clears the reply.
+                Gui.Click(window, "button_PortOnOff");
+                Gui.Click(window, "button_ClearRX");
+                Assert.Equal("", Gui.Run(() => Gui.Field<TextBox>(window, "textBox_HistoryRX").Text));
                 Program.Stop(form);
             }
         }
@@ -197,6 +225,14 @@ namespace SonPRG2M.Tests
                 Gui.Post(() => Gui.Field<CheckBox>(window, "checkBox_IsRepeat").Checked = false);
                 posted.Wait();
                 Assert.Equal(2, Items(window, "checkedListBox_TxHistory").Length);
+
+                // The longest period keeps the window working, and unchecking ends the wait.
+                Gui.Run(() => Gui.Field<NumericUpDown>(window, "numericUpDown_Period").Value = 100000);
+                int int_Replies = Items(window, "checkedListBox_RxHistory").Length;
+                posted = Gui.Post(() => Gui.Field<CheckBox>(window, "checkBox_IsRepeat").Checked = true);
+                Gui.Until(() => Items(window, "checkedListBox_RxHistory").Length == int_Replies + 2);
+                Gui.Post(() => Gui.Field<CheckBox>(window, "checkBox_IsRepeat").Checked = false);
+                posted.Wait(10);
                 Program.Stop(form);
             }
         }
@@ -215,6 +251,17 @@ namespace SonPRG2M.Tests
                 Gui.Click(window, "button_CheckAllTx");
                 Gui.Click(window, "button_TransmitTXHistory");
                 Gui.Pump(500);
+                Assert.Empty(Items(window, "checkedListBox_RxHistory"));
+
+                // A line that waits for the unanswered one is not sent once the port is closed meanwhile.
+                Send(window, "$05SN");
+                Gui.Posted posted = Gui.Post(() =>
+                {
+                    Gui.Field<TextBox>(window, "textBox_BufferTX").Text = "$01SN";
+                    Gui.Field<Button>(window, "button_TransmitTX").PerformClick();
+                });
+                Gui.Post(() => Gui.Field<Button>(window, "button_PortOnOff").PerformClick());
+                posted.Wait();
                 Assert.Empty(Items(window, "checkedListBox_RxHistory"));
                 Program.Stop(form);
             }

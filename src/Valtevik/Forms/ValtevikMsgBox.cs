@@ -59,6 +59,8 @@ namespace Valtevik.Forms
                 {
                     components.Dispose();
                 }
+                graphics_ValtevikMsgBox.Dispose();
+                font_MsgText.Dispose();
             }
             base.Dispose(disposing);
         }
@@ -140,7 +142,7 @@ namespace Valtevik.Forms
             {
                 e.Graphics.FillRectangle(brush_Main, e.ClipRectangle);
             }
-            e.Graphics.DrawString(str_MsgText, font_MsgText, new SolidBrush(Color.Black), new RectangleF(new PointF(72 + 16, 16), sizeF));
+            e.Graphics.DrawString(str_MsgText, font_MsgText, Brushes.Black, new RectangleF(new PointF(72 + 16, 16), sizeF));
         }
         #endregion
 

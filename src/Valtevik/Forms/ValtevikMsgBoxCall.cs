@@ -124,7 +124,10 @@ namespace Valtevik.Forms
             }
 
             msgForm.FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            return msgForm.ShowDialog();
+            // A box shown as a dialog is only hidden when it closes, so it is disposed here.
+            DialogResult dialogResult = msgForm.ShowDialog();
+            msgForm.Dispose();
+            return dialogResult;
         }
 
         public static DialogResult ShowTemplated(string text, string title, ValtevikMsgBoxTemplate template)
