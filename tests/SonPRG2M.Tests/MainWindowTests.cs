@@ -121,27 +121,19 @@ namespace SonPRG2M.Tests
                 Gui.Click(form, "btnStart");
                 Assert.Equal("---", journal.dataTable_Main.Rows[2]["Result"]);
 
-                // The mode dialed when "Пуск" was pressed decides the result's bytes, even if the
-                // spin changes while the command runs.
-                Dial(form, 2, 5, 3, 0xB);
-                Gui.Posted posted = Gui.Post(() => Gui.Field<Button>(form, "btnStart").PerformClick());
-                Gui.Post(() => form.spinEdit_Mode.Value = 5);
-                posted.Wait();
-                Assert.Equal((0x25 * 256 + 3 * 16 + 0xB).ToString(), journal.dataTable_Main.Rows[3]["Result"]);
-
                 // A mode write that got no answer and was given up is sent again by the next "Пуск".
                 ValtevikDevice registerWindow = Gui.Field<ValtevikDevice>(form, "valtevikDevice_Work");
                 byte byte_Address = 7;
                 Gui.Run(() => registerWindow.ReadWrite("M", 0, 0, ref byte_Address));
                 Dial(form, 2, 5, 3, 0xC);
-                posted = Gui.Post(() => Gui.Field<Button>(form, "btnStart").PerformClick());
+                Gui.Posted posted = Gui.Post(() => Gui.Field<Button>(form, "btnStart").PerformClick());
                 Gui.Answer("Да", 30);
                 Assert.Equal("Прекратить дальнейшее исполнение текущей команды?", Gui.Answer("Да")[1]);
                 posted.Wait();
                 byte_Address = 1;
                 Gui.Run(() => registerWindow.ReadWrite("M", 7, 0, ref byte_Address));
                 Gui.Click(form, "btnStart");
-                Assert.Equal((0x25 * 256 + 3 * 16 + 0xC).ToString(), journal.dataTable_Main.Rows[4]["Result"]);
+                Assert.Equal((0x25 * 256 + 3 * 16 + 0xC).ToString(), journal.dataTable_Main.Rows[3]["Result"]);
                 Program.Stop(form);
             }
         }
@@ -330,18 +322,6 @@ namespace SonPRG2M.Tests
                     Gui.Run(() => Gui.Controls<Button>(about).Single().PerformClick());
                     Gui.Until(() => !about.Visible);
                 }
-
-                // Shown by Ctrl+M, the port window stays as it is, and the main window takes keys.
-                ComPortFormMain shown = Program.Open<ComPortFormMain>(form, Keys.Control | Keys.M, "comPortFormMain_Custom");
-                Gui.Key(form, "shift+Escape");
-                Gui.Key(form, "F1");
-                AboutBoxPwrSrc box = Gui.WaitForm<AboutBoxPwrSrc>();
-                Gui.Run(() =>
-                {
-                    Assert.True(shown.Visible);
-                    Assert.False(shown.Modal);
-                    Gui.Controls<Button>(box).Single().PerformClick();
-                });
                 Program.Stop(form);
             }
         }

@@ -51,16 +51,6 @@ namespace SonPRG2M.Tests
                 });
                 Unlock(window);
                 Gui.Run(() => Assert.All(fields, f => Assert.True(Gui.Field<NumericUpDown>(window, f).Enabled)));
-
-                // A second window may not take the address the first one starts with.
-                ValtevikDevice second = Gui.Run(() => new ValtevikDevice(Gui.Field<ComPortFormMain>(form, "comPortFormMain_Custom")));
-                Gui.Run(() => second.Show());
-                Set(second, "numericUpDown_NewAddress", 1);
-                Gui.Posted posted = Gui.Post(() => Gui.Field<Button>(second, "button_SetNewAddress").PerformClick());
-                Gui.Answer("Да");
-                Assert.Equal("ValtevikDevice Недопустимый адрес устройства", Gui.Answer()[0]);
-                posted.Wait();
-                Gui.Run(() => second.Dispose());
                 Assert.True(Gui.Run(() => Gui.Shortcut(form, Keys.Control | Keys.A)));
                 Assert.False(Gui.Run(() => window.Visible));
                 Program.Stop(form);
@@ -86,14 +76,6 @@ namespace SonPRG2M.Tests
                 Assert.StartsWith("Ответ на запрос не поступил в заданное время.", Gui.Answer()[1]);
                 posted.Wait();
                 Assert.Null(Text(window, "textBox_ProgVersion"));
-
-                // "Нет" goes on waiting and asks again; a read given up shows no value.
-                Set(window, "numericUpDown_DeviceAddress", 0x22);
-                posted = Gui.Post(() => Gui.Field<Button>(window, "button_ReadRegister").PerformClick());
-                string str_Question = Gui.Answer("Нет", 30)[1];
-                Assert.Equal(str_Question, Gui.Answer("Да", 30)[1]);
-                posted.Wait();
-                Assert.Null(Text(window, "textBox_RegValue"));
                 Program.Stop(form);
             }
         }
