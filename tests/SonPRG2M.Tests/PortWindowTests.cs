@@ -255,11 +255,7 @@ namespace SonPRG2M.Tests
 
                 // A line that waits for the unanswered one is not sent once the port is closed meanwhile.
                 Send(window, "$05SN");
-                Gui.Posted posted = Gui.Post(() =>
-                {
-                    Gui.Field<TextBox>(window, "textBox_BufferTX").Text = "$01SN";
-                    Gui.Field<Button>(window, "button_TransmitTX").PerformClick();
-                });
+                Gui.Posted posted = Gui.Post(() => Send(window, "$01SN"));
                 Gui.Post(() => Gui.Field<Button>(window, "button_PortOnOff").PerformClick());
                 posted.Wait();
                 Assert.Empty(Items(window, "checkedListBox_RxHistory"));
