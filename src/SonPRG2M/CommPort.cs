@@ -9,13 +9,13 @@ namespace SonPRG2M
 
     /// <summary>
     /// Serial port wrapper. Requests and replies are coordinated through bool_IsBusy and
-    /// bool_ReplayIsNeeded, which the event handlers below clear.
+    /// bool_ReplyIsNeeded, which the event handlers below clear.
     /// </summary>
     public class CommPort : Rs232
     {
         public static string str_DeviceDescription;
         public bool bool_IsBusy;
-        public bool bool_ReplayIsNeeded;
+        public bool bool_ReplyIsNeeded;
         public static Dictionary<string, int> Description_PortIndex = new Dictionary<string, int>();
         public static Dictionary<int, string> PortIndex_Response = new Dictionary<int, string>();
         public static Dictionary<string, string> Response_Description = new Dictionary<string, string>();
@@ -38,7 +38,7 @@ namespace SonPRG2M
         {
             str_Received = str_ReadingLine;
             DiscardInBuffer();
-            bool_ReplayIsNeeded = false;
+            bool_ReplyIsNeeded = false;
             bool_IsBusy = false;
         }
 
@@ -48,7 +48,7 @@ namespace SonPRG2M
         /// </summary>
         private void CommPort_event_DataTransmitted(Rs232 Source, string str_Message)
         {
-            if (bool_ReplayIsNeeded)
+            if (bool_ReplyIsNeeded)
             {
                 AsyncReadLine();
             }
@@ -69,13 +69,13 @@ namespace SonPRG2M
                 ValtevikMsgBoxCall.ShowError("Истекло время ожидания ответа от COM-порта.", "Аварийная ситуация!!!");
             }
             bool_IsBusy = false;
-            bool_ReplayIsNeeded = false;
+            bool_ReplyIsNeeded = false;
         }
 
         private void CommPort_PinChanged(object sender, SerialPinChangedEventArgs e)
         {
             str_MessTitle = "Существенное изменение состояния COM-порта";
-            if (e.EventType.ToString() == "Break")
+            if (e.EventType == SerialPinChange.Break)
             {
                 str_MessText = "Обнаружено изменение режима питания блока управления, соединённого с COM-портом.\n\nПрограмма должна быть закрыта.";
                 ValtevikMsgBoxCall.ShowError(str_MessText, str_MessTitle);
@@ -98,7 +98,7 @@ namespace SonPRG2M
             }
             else
             {
-                str_MessText = "Порт " + base.PortName + " закрыт.";
+                str_MessText = "Порт " + PortName + " закрыт.";
                 ValtevikMsgBoxCall.ShowError(str_MessText, str_MessTitle);
             }
         }
@@ -115,17 +115,17 @@ namespace SonPRG2M
                 str_MessTitle = "Выбранный порт недоступен";
                 try
                 {
-                    // 0x960 is 2400 baud. Replies are lines ending in "\r".
-                    base.BaudRate = 0x960;
-                    base.DataBits = 8;
-                    base.Parity = Parity.None;
-                    base.ReadTimeout = 300;
-                    base.WriteTimeout = 300;
-                    base.NewLine = "\r";
+                    // Replies are lines ending in "\r".
+                    BaudRate = 2400;
+                    DataBits = 8;
+                    Parity = Parity.None;
+                    ReadTimeout = 300;
+                    WriteTimeout = 300;
+                    NewLine = "\r";
                     // If this fails, the port stays closed. Callers detect that through IsOpen.
-                    base.Open();
-                    base.DiscardInBuffer();
-                    base.DiscardOutBuffer();
+                    Open();
+                    DiscardInBuffer();
+                    DiscardOutBuffer();
                 }
                 catch (Exception exception)
                 {
@@ -153,36 +153,26 @@ namespace SonPRG2M
             int index = 0;
             while (index < length)
             {
-                string str = portNames[index];
-                base.PortName = portNames[index];
+                string str_PortName = portNames[index];
+                PortName = str_PortName;
                 this.PortOnOff();
-                if (base.IsOpen)
+                if (IsOpen)
                 {
                     str_Received = "";
                     bool_MessageIsNeeded = false;
                     // The reply timeout is 1000 ms. Waiting then blocks for up to 4000 ms, or
                     // until a reply or timeout clears bool_IsBusy.
-                    TransmitTX("$01SN", 0x3e8);
-                    Waiting(0xfa0);
-                    list.Add(str_Received + "=" + str);
+                    TransmitTX("$01SN", 1000);
+                    Waiting(4000);
+                    list.Add(str_Received + "=" + str_PortName);
                     PortIndex_Response.Add(index, str_Received);
-                    bool flag = false;
                     // An exact match against a known reply, including the trailing "\r".
-                    foreach (string str2 in Response_Description.Keys)
-                    {
-                        if (str2 != str_Received)
-                        {
-                            continue;
-                        }
-                        flag = true;
-                        break;
-                    }
-                    if ((str_Received != "") && flag)
+                    if ((str_Received != "") && Response_Description.ContainsKey(str_Received))
                     {
                         // The key has the form description + "[" + port + "]". It must equal the
                         // combo item text built below, because the selected item is looked up
                         // here.
-                        Description_PortIndex.Add(Response_Description[str_Received] + "[" + str + "]", index);
+                        Description_PortIndex.Add(Response_Description[str_Received] + "[" + str_PortName + "]", index);
                     }
                     // The port is open here, so this call closes it.
                     PortOnOff();
@@ -191,27 +181,17 @@ namespace SonPRG2M
                 index++;
             }
             ValtevikDevices devices = new ValtevikDevices();
-            foreach (KeyValuePair<int, string> pair2 in PortIndex_Response)
+            foreach (KeyValuePair<int, string> pair_PortIndexResponse in PortIndex_Response)
             {
-                if (pair2.Value != "")
+                if (pair_PortIndexResponse.Value != "")
                 {
-                    bool flag3 = false;
-                    foreach (string str4 in Response_Description.Keys)
+                    if (Response_Description.ContainsKey(pair_PortIndexResponse.Value))
                     {
-                        if (str4 != pair2.Value)
-                        {
-                            continue;
-                        }
-                        flag3 = true;
-                        break;
-                    }
-                    if (flag3)
-                    {
-                        devices.comboBox_ValtevikDevices.Items.Add(Response_Description[pair2.Value] + "[" + portNames[pair2.Key] + "]");
+                        devices.comboBox_ValtevikDevices.Items.Add(Response_Description[pair_PortIndexResponse.Value] + "[" + portNames[pair_PortIndexResponse.Key] + "]");
                     }
                 }
             }
-            int num4 = 0;
+            int int_PortIndex = 0;
             if (devices.comboBox_ValtevikDevices.Items.Count == 0)
             {
                 devices.label_ManyDevice.Text = "Не обнаружено подходящих устройств фирмы \"Меридиан\"\nприсоединённых к коммуникационным портам этого компьютера!\nВозможно, с устройствами уже работает другая программа\nи коммуникационный порт открыть не удаётся...";
@@ -220,25 +200,25 @@ namespace SonPRG2M
                 devices.ShowDialog();
                 // No unit was found, so PortName is set to the first port, if there is one.
                 str_DeviceDescription = "";
-                num4 = 0;
+                int_PortIndex = 0;
             }
             else if (devices.comboBox_ValtevikDevices.Items.Count == 1)
             {
                 devices.comboBox_ValtevikDevices.SelectedIndex = 0;
                 str_DeviceDescription = devices.comboBox_ValtevikDevices.SelectedItem.ToString();
-                num4 = Description_PortIndex[str_DeviceDescription];
+                int_PortIndex = Description_PortIndex[str_DeviceDescription];
             }
             else
             {
                 devices.comboBox_ValtevikDevices.SelectedIndex = 0;
                 devices.ShowDialog();
                 str_DeviceDescription = devices.comboBox_ValtevikDevices.SelectedItem.ToString();
-                num4 = Description_PortIndex[str_DeviceDescription];
+                int_PortIndex = Description_PortIndex[str_DeviceDescription];
             }
             // The port is left closed with only its name set; with no port at all the name stays.
             if (length > 0)
             {
-                base.PortName = portNames[num4];
+                PortName = portNames[int_PortIndex];
             }
         }
 
@@ -249,35 +229,35 @@ namespace SonPRG2M
         /// </summary>
         public bool TransmitTX(string str_Command, int int_MaxAnswerTime_ms)
         {
-            if (!base.IsOpen || (str_Command == ""))
+            if (!IsOpen || (str_Command == ""))
             {
                 return false;
             }
             // Lets a previous exchange finish first. After 2000 ms the busy flag is forced off.
-            Waiting(0x7d0);
+            Waiting(2000);
             // Drops stale bytes so they are not taken as the reply.
-            base.DiscardInBuffer();
+            DiscardInBuffer();
             // Set before writing, because the transmitted handler may clear it.
             bool_IsBusy = true;
             try
             {
                 if (int_MaxAnswerTime_ms < 0)
                 {
-                    bool_ReplayIsNeeded = false;
-                    base.ReadTimeout = 40;
+                    bool_ReplyIsNeeded = false;
+                    ReadTimeout = 40;
                 }
                 else
                 {
-                    bool_ReplayIsNeeded = true;
-                    base.ReadTimeout = int_MaxAnswerTime_ms;
+                    bool_ReplyIsNeeded = true;
+                    ReadTimeout = int_MaxAnswerTime_ms;
                 }
-                base.AsyncWriteLine(str_Command);
+                AsyncWriteLine(str_Command);
             }
             catch (Exception exception)
             {
                 ValtevikMsgBoxCall.ShowWarning("Запись команды " + str_Command + " не произведена.\nСообщение системы: " + exception.Message, "ComPort Ошибка исполнения операций");
                 bool_IsBusy = false;
-                bool_ReplayIsNeeded = false;
+                bool_ReplyIsNeeded = false;
                 return false;
             }
             return true;

@@ -53,7 +53,7 @@ namespace SonPRG2M.Tests
                 });
                 Assert.True((DateTime.Now - start).TotalMilliseconds < 3000);
                 Assert.False(port.bool_IsBusy);
-                Assert.False(port.bool_ReplayIsNeeded);
+                Assert.False(port.bool_ReplyIsNeeded);
                 Assert.Equal("", port.str_Received);
                 Assert.False(Gui.BoxOpen());
                 Gui.Run(() => port.PortOnOff());
