@@ -12,8 +12,8 @@ namespace CR
         private System.ComponentModel.Container components;
         private Graphics graphics_This;
         private SolidBrush brushBlack;
-        private SolidBrush brushGreen;
-        private SolidBrush brushLime;
+        private SolidBrush brushInactive;
+        private SolidBrush brushActive;
         
         private bool boolActive;
         public bool Active
@@ -38,8 +38,8 @@ namespace CR
             // passed to Paint.
             graphics_This = this.CreateGraphics();
             brushBlack = new SolidBrush(Color.Black);
-            brushGreen = new SolidBrush(Color.Black);
-            brushLime = new SolidBrush(Color.Red);
+            brushInactive = new SolidBrush(Color.Black);
+            brushActive = new SolidBrush(Color.Red);
         }
 
         protected override void Dispose( bool disposing )
@@ -52,8 +52,8 @@ namespace CR
                 }
                 graphics_This.Dispose();
                 brushBlack.Dispose();
-                brushGreen.Dispose();
-                brushLime.Dispose();
+                brushInactive.Dispose();
+                brushActive.Dispose();
             }
             base.Dispose( disposing );
         }
@@ -79,12 +79,11 @@ namespace CR
             RectangleF rec=new RectangleF(new PointF(border,border),new SizeF((this.Width-double_border),(this.Height-double_border)));
             graphics_This.IntersectClip(graphics_This.ClipBounds);
             graphics_This.FillEllipse(brushBlack,0,0,this.Width,this.Height);
-            // brushLime is red and brushGreen is black, so the active state shows red inside the
-            // ring and the inactive state shows solid black.
+            // The active state shows red inside the ring and the inactive state shows solid black.
             if(Active)
-                graphics_This.FillEllipse(brushLime,rec);
+                graphics_This.FillEllipse(brushActive,rec);
             else
-                graphics_This.FillEllipse(brushGreen,rec);
+                graphics_This.FillEllipse(brushInactive,rec);
         }
     }
 }
