@@ -76,9 +76,9 @@ namespace ComPort
             AllKeys.Add(new KeyCode("SP", 0x20));
             // Printable characters 0x21..0x7E are named by the character itself, for example 0x41
             // gives "A". The loop stops before 0x7F, so DEL keeps its own name.
-            for (byte U1 = 0x21; U1 < 0x7F; U1++)
+            for (byte byte_Code = 0x21; byte_Code < 0x7F; byte_Code++)
             {
-                AllKeys.Add(new KeyCode(Convert.ToString(Convert.ToChar(U1)), U1));
+                AllKeys.Add(new KeyCode(Convert.ToString(Convert.ToChar(byte_Code)), byte_Code));
             }
             AllKeys.Add(new KeyCode("DEL", 0x7F));
         }
