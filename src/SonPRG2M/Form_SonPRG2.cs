@@ -46,21 +46,21 @@ namespace SonPRG2M
 			{
 				CurrWorkRegime_ = value;
 
-				string str1 = "";
+				string str_ResponseKey = "";
 				if(CurrWorkRegime_ != WorkRegime.Demo)
 				{
-					foreach(string str in CommPort.Response_Description.Keys)
+					foreach(string str_Response in CommPort.Response_Description.Keys)
 					{
 						// The regime is matched to a description key by four characters taken from
-						// its enum name starting at index 2. If no key matches, str1 stays "" and
-						// the dictionary lookup below throws.
-						if(str.Contains(CurrWorkRegime_.ToString().Substring(2,4)))
+						// its enum name starting at index 2. If no key matches, str_ResponseKey stays ""
+						// and the dictionary lookup below throws.
+						if(str_Response.Contains(CurrWorkRegime_.ToString().Substring(2,4)))
 						{
-							str1 = str;
+							str_ResponseKey = str_Response;
 							break;
 						}
 					}
-					this.Text = CommPort.Response_Description[str1];
+					this.Text = CommPort.Response_Description[str_ResponseKey];
 				}
 				// Only ID0100 shows the response labels. ID0091 and ID01B1 leave their visibility
 				// as it was.
@@ -161,21 +161,21 @@ namespace SonPRG2M
 				using (StreamReader streamReader = File.OpenText( str_ParamsFileName))
 				{
 					// Чтение строк и построенчое присваивание величин переменным формы
-					string str_Stup = "";
+					string str_Line = "";
 					int int_Left	= 0;
 					int int_Top		= 0;
 					// Each line is checked for "X=" and "Y=" prefixes, so the tag lines written on
 					// dispose are skipped. A later occurrence overrides an earlier one, a missing
 					// one leaves 0, and a malformed number throws from int.Parse.
-					while ((str_Stup = streamReader.ReadLine()) != null)
+					while ((str_Line = streamReader.ReadLine()) != null)
 					{
-						if(str_Stup.StartsWith("X="))
+						if(str_Line.StartsWith("X="))
 						{
-							int_Left = int.Parse(str_Stup.Substring(2));
+							int_Left = int.Parse(str_Line.Substring(2));
 						}
-						if(str_Stup.StartsWith("Y="))
+						if(str_Line.StartsWith("Y="))
 						{
-							int_Top = int.Parse(str_Stup.Substring(2));
+							int_Top = int.Parse(str_Line.Substring(2));
 						}
 					}
 					this.Location = new Point(int_Left, int_Top);
@@ -792,11 +792,11 @@ namespace SonPRG2M
 			{
 				// In Demo mode the form is never shown; any exception during construction or the
 				// run is shown as a warning and the program ends.
-				Form_SonPRG2	 form_Seakeep	= new Form_SonPRG2();
-				if(form_Seakeep.CurrWorkRegime != WorkRegime.Demo)
-					Application.Run(form_Seakeep);
+				Form_SonPRG2	 form_Main	= new Form_SonPRG2();
+				if(form_Main.CurrWorkRegime != WorkRegime.Demo)
+					Application.Run(form_Main);
 				else
-					form_Seakeep.Close();
+					form_Main.Close();
 			}
 			catch (Exception exception)
 			{
@@ -948,8 +948,8 @@ namespace SonPRG2M
 				{
 					for (int int_i2=0; int_i2<10; int_i2++)
 					{
-						byte byte_Xxx	= (byte)(int_i1 * 16 + int_i2);
-						if(!valtevikDevice_Work.ReadWrite("M", byte_ValtevikDeviceAddress, 9, ref byte_Xxx ) && IsCanceled()) 
+						byte byte_RegisterValue	= (byte)(int_i1 * 16 + int_i2);
+						if(!valtevikDevice_Work.ReadWrite("M", byte_ValtevikDeviceAddress, 9, ref byte_RegisterValue ) && IsCanceled()) 
 							return ;
 					}
 				}
@@ -1123,7 +1123,7 @@ namespace SonPRG2M
 				}
 				// Ожидание готовности моста и подача команды на запуск
 				int int_i				= 0;
-				byte byte_Xxx			= 1;
+				byte byte_RegisterValue			= 1;
 				// The bridge is polled on register 15 until bit 0 clears. That takes up to five
 				// tries 100 ms apart, then the user chooses between a 3-second wait and giving up.
 				// Writing 1 to register 15 starts execution. This loop does not end unless the
@@ -1131,15 +1131,15 @@ namespace SonPRG2M
 				while(true)
 				{
 					// Проверка готовности Моста
-					byte_Xxx			= 1;
-					// The read result is ignored here; byte_Xxx is reset to 1 before each read so
-					// that a read that leaves it unchanged counts as busy.
-					valtevikDevice_Work.ReadWrite("L", byte_ValtevikDeviceAddress, 15, ref byte_Xxx );
-					if((byte_Xxx & 1) == 0)
+					byte_RegisterValue			= 1;
+					// The read result is ignored here; byte_RegisterValue is reset to 1 before each
+					// read so that a read that leaves it unchanged counts as busy.
+					valtevikDevice_Work.ReadWrite("L", byte_ValtevikDeviceAddress, 15, ref byte_RegisterValue );
+					if((byte_RegisterValue & 1) == 0)
 					{
 						// Запуск на выполнение
-						byte_Xxx			= 1;
-						valtevikDevice_Work.ReadWrite("M", byte_ValtevikDeviceAddress, 15, ref byte_Xxx );
+						byte_RegisterValue			= 1;
+						valtevikDevice_Work.ReadWrite("M", byte_ValtevikDeviceAddress, 15, ref byte_RegisterValue );
 						break;
 					}
 					int_i++;
@@ -1181,9 +1181,9 @@ namespace SonPRG2M
 					while(true)
 					{
 						// Проверка готовности Моста
-						byte_Xxx			= 1;
-						valtevikDevice_Work.ReadWrite("L", byte_ValtevikDeviceAddress, 15, ref byte_Xxx );
-						if((byte_Xxx & 1) == 0)
+						byte_RegisterValue			= 1;
+						valtevikDevice_Work.ReadWrite("L", byte_ValtevikDeviceAddress, 15, ref byte_RegisterValue );
+						if((byte_RegisterValue & 1) == 0)
 						{
 							// Считывание результата и формата.
 							valtevikDevice_Work.ReadWrite("L", byte_ValtevikDeviceAddress, 11, ref byte_Result0 );
@@ -1269,7 +1269,7 @@ namespace SonPRG2M
 		private void Form_SonPRG2_KeyDown(object sender, KeyEventArgs e)
 		{
 			if(comPortFormMain_Custom != null)
-				if(e.KeyCode.ToString() == "Escape" && ModifierKeys.ToString() == "Shift")
+				if(e.KeyCode == Keys.Escape && ModifierKeys == Keys.Shift)
 				{
 					// Окно, уже показанное или закрытое, показывается (или создаётся вновь) как по Ctrl+M.
 					if(comPortFormMain_Custom.Visible || comPortFormMain_Custom.IsDisposed)
@@ -1326,7 +1326,7 @@ namespace SonPRG2M
 		///
 		/// Идентификация и опознание команды по набранным параметрам
 		///
-		public void RecognizeTheCommand(ref Label label_TextDescription, int int_NumberDecims, int int_NumberUnits, int int_Data, int int_Mode)
+		public void RecognizeTheCommand(Label label_TextDescription, int int_NumberDecims, int int_NumberUnits, int int_Data, int int_Mode)
 		{
 			label_TextDescription.ForeColor					= Color.DarkGreen;
 			string str_Number1;
@@ -1784,7 +1784,7 @@ namespace SonPRG2M
 		private void RecognizeTheCommand()
 		{
 			RecognizeTheCommand(
-				ref label_TextDescription,
+				label_TextDescription,
 				(int)spinEdit_NumberDecims.Value,
 				(int)spinEdit_NumberUnits.Value,
 				(int)spinEdit_Data.Value,

@@ -260,7 +260,7 @@ namespace SonPRG2M
 			// shorter text.
 			int int_NumbDecims = label_Number.Text.Length == 2 ? int.Parse(label_Number.Text[0].ToString(), System.Globalization.NumberStyles.HexNumber) : 0;
 			int int_NumbUnits = label_Number.Text.Length == 2 ? int.Parse(label_Number.Text[1].ToString(), System.Globalization.NumberStyles.HexNumber) : int.Parse(label_Number.Text[0].ToString(), System.Globalization.NumberStyles.HexNumber);
-			((Form_SonPRG2)Owner).RecognizeTheCommand(ref label_CommandDescription, int_NumbDecims, int_NumbUnits, int.Parse(label_Data.Text, System.Globalization.NumberStyles.HexNumber), int.Parse(label_Mode.Text, System.Globalization.NumberStyles.HexNumber));
+			((Form_SonPRG2)Owner).RecognizeTheCommand(label_CommandDescription, int_NumbDecims, int_NumbUnits, int.Parse(label_Data.Text, System.Globalization.NumberStyles.HexNumber), int.Parse(label_Mode.Text, System.Globalization.NumberStyles.HexNumber));
             // Writing Description and Type back into the row means every row shown, added or
             // replayed gets these columns filled from the owner's recognition.
             dataRow_Current["Description"] = label_CommandDescription.Text;
