@@ -1581,12 +1581,12 @@ namespace SonPRG2M
 			button_SaveCheckedRXHistory.Enabled= false;
 			//### Подключаем делегаты событий нашего порта: вывод сообщений об успешной отправке или приёме
 			//### (метод вызывается и при показе окна, поэтому прежние подключения сначала снимаем)
-			rs232_CommPort.event_DataTransmitted -= new Rs232.delegate_DataTransmitted(this.m_CommPort_event_DataTransmitted);
-			rs232_CommPort.event_DataReceived -= new Rs232.delegate_DataReceived(this.m_CommPort_event_DataReceived);
+			rs232_CommPort.event_DataTransmitted -= new Rs232.delegate_DataTransmitted(this.rs232_CommPort_event_DataTransmitted);
+			rs232_CommPort.event_DataReceived -= new Rs232.delegate_DataReceived(this.rs232_CommPort_event_DataReceived);
 			rs232_CommPort.DataReceived -= new SerialDataReceivedEventHandler(rs232_CommPort_DataReceived);
 			rs232_CommPort.PinChanged -= new SerialPinChangedEventHandler(rs232_CommPort_PinChanged);
-			rs232_CommPort.event_DataTransmitted += new Rs232.delegate_DataTransmitted(this.m_CommPort_event_DataTransmitted); // Сообщение об успешной отправке в текстовом поле
-			rs232_CommPort.event_DataReceived += new Rs232.delegate_DataReceived(this.m_CommPort_event_DataReceived); // Сообщение об успешном приеме в текстовом поле
+			rs232_CommPort.event_DataTransmitted += new Rs232.delegate_DataTransmitted(this.rs232_CommPort_event_DataTransmitted); // Сообщение об успешной отправке в текстовом поле
+			rs232_CommPort.event_DataReceived += new Rs232.delegate_DataReceived(this.rs232_CommPort_event_DataReceived); // Сообщение об успешном приеме в текстовом поле
 			rs232_CommPort.DataReceived += new SerialDataReceivedEventHandler(rs232_CommPort_DataReceived);
 			rs232_CommPort.PinChanged += new SerialPinChangedEventHandler(rs232_CommPort_PinChanged); // Сообщение об изменении состояния линий порта
 			// Cross-thread checks are turned off for PinChanged, which SerialPort raises on a thread
@@ -1916,7 +1916,7 @@ namespace SonPRG2M
 			// The typed line gets its CR here before transmission, so the 16-character limit in
 			// the text-changed handler is the line plus the CR. The 3000 ms value becomes the port
 			// ReadTimeout for the reply, not a send deadline.
-			TransmitTX((AppendCRIfNeeded(textBox_BufferTX.Text.ToString())),3000);
+			TransmitTX(AppendCRIfNeeded(textBox_BufferTX.Text),3000);
 		}
 		//Добавление CR=0x0D в конец строки,подлежащей отправке, если требуется
 		private string AppendCRIfNeeded(string str_Command) // CR ='\r'
@@ -2121,13 +2121,13 @@ namespace SonPRG2M
 			}
 		}
 		//Сообщение об успешной отправке в текстовом поле
-		private void m_CommPort_event_DataTransmitted(Rs232 Source, string str_WritingLine)
+		private void rs232_CommPort_event_DataTransmitted(Rs232 Source, string str_WritingLine)
 		{
 			// A read is started only for a transmit that belongs to an exchange begun in
 			// TransmitTX. Writes that happen while no exchange is active start no read.
 			if(!bool_IsBusy) // если нет текущих обменов
 				return; // выходим из обработчика
-			// The read completes through event_DataReceived, and m_CommPort_event_DataReceived
+			// The read completes through event_DataReceived, and rs232_CommPort_event_DataReceived
 			// clears bool_IsBusy. That is what ends the waits in TransmitTX and Waiting before
 			// their 4 s limit.
 			rs232_CommPort.AsyncReadLine();
@@ -2156,12 +2156,11 @@ namespace SonPRG2M
 					ValtevikMsgBoxCall.ShowWarning(str_MessTextFileNameTemplateBeg+"cmd.txt"+str_MessTextFileNameTemplateEnd,str_MessTextFileNameTemplateTitle);
 		}
 		//Сообщение об успешном приеме в текстовом поле
-		private void m_CommPort_event_DataReceived(Rs232 Source, string str_ReceivedLine)
+		private void rs232_CommPort_event_DataReceived(Rs232 Source, string str_ReceivedLine)
 		{
 			int int_LengthRX=0;// длина принятой посылки
 			str_Received=str_ReceivedLine;
-			string receivedLineModified=str_ReceivedLine;
-			textBox_HistoryRX.Text=receivedLineModified;
+			textBox_HistoryRX.Text=str_ReceivedLine;
 			// In HEX display mode the count stays 0. Only ASCII mode reports the character count
 			// of the reply.
 			if(menuItem_Custom_Input_ASCII.Checked) int_LengthRX=textBox_HistoryRX.Text.Length;
@@ -2173,11 +2172,9 @@ namespace SonPRG2M
 				button_CheckAllRx.Enabled=true; // разрешаем отметку всех строк в окне истории Rx по F6
 				button_UnCheckAllRx.Enabled=true; // разрешаем снятие всех отметок в окне истории Rx по F5
 				button_ClearRxHistory.Enabled=true; // разрешаем очистку окна истории Rx по F4
-				string strNew=textBox_HistoryRX.Text;
 				// CR is shown as "<cr>" so the line-based history and the msg.txt files written
 				// from it keep each reply on one line.
-				string str=strNew.Replace("\r","<cr>");
-				checkedListBox_RxHistory.Items.Insert(0,str); // записываем новую непустую принятую строку в начало истории Rx
+				checkedListBox_RxHistory.Items.Insert(0,textBox_HistoryRX.Text.Replace("\r","<cr>")); // записываем новую непустую принятую строку в начало истории Rx
 				UpdateControlAccessRx();
 			}
 			// Bytes that arrive after the completed line are discarded. The next exchange then
