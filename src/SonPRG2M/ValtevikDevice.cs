@@ -1002,11 +1002,10 @@ namespace SonPRG2M
 				textBox_ProgVersion.Visible = false;
 				label_Retuned_Type.Visible = false;
 				textBox_DeviceType.Visible = false;
-				// GetVersionAndType always overwrites this. An output of 0 means no valid answer
-				// was parsed.
-				byte ByteValue = 1;
-				GetVersionAndType( out ByteValue );
-				if (ByteValue != 0)
+				// An output of 0 means no valid answer was parsed.
+				byte byte_ReceivedAddress;
+				GetVersionAndType( out byte_ReceivedAddress );
+				if (byte_ReceivedAddress != 0)
 				{
 					label_Retuned_Address.Visible = true;
 					textBox_WatchAddress.Visible = true;
@@ -1065,24 +1064,24 @@ namespace SonPRG2M
 					int_CarrReturn = comPortFormMain_Extra.str_Received.LastIndexOf("\r");
 					if ( int_Question<0 && int_Symbol>=0 && (int_CarrReturn - int_Symbol) == 9 )
 					{
-						string str_Reseived = "";
+						string str_ReceivedAddress = "";
 						try
 						{
-							str_Reseived = comPortFormMain_Extra.str_Received.Substring ( int_Symbol+1 , 2 );
+							str_ReceivedAddress = comPortFormMain_Extra.str_Received.Substring ( int_Symbol+1 , 2 );
 							// This sets the byte_CurrentAddress field, not a local. If parsing
 							// fails, the warning below ends the request with no address.
-							byte_CurrentAddress = byte.Parse( str_Reseived, System.Globalization.NumberStyles.HexNumber );
+							byte_CurrentAddress = byte.Parse( str_ReceivedAddress, System.Globalization.NumberStyles.HexNumber );
 						}
-						catch (Exception exception_)
+						catch (Exception exception)
 						{
 							ValtevikMsgBoxCall.ShowWarning ( "Ошибка в формате принимаемой строки\n"
-								+ "Получена строка:\n" + str_Reseived + "\nСистемное сообщение:\n" + exception_.Message, 
+								+ "Получена строка:\n" + str_ReceivedAddress + "\nСистемное сообщение:\n" + exception.Message, 
 								"Ошибка при формировании ответа микросхемы");
 							comPortFormMain_Extra.str_Received = "";
 							return;
 						}
 						byte_CurrentAddressOut = byte_CurrentAddress;
-						textBox_WatchAddress.Text = str_Reseived;						
+						textBox_WatchAddress.Text = str_ReceivedAddress;						
 						textBox_ProgVersion.Text = comPortFormMain_Extra.str_Received.Substring (int_Symbol+5 , 2);
 						textBox_DeviceType.Text = comPortFormMain_Extra.str_Received.Substring (int_Symbol+7 , 2);
 						str_ProgramID = textBox_ProgVersion.Text + textBox_DeviceType.Text;
@@ -1210,7 +1209,7 @@ namespace SonPRG2M
 				// The button Tag chooses the operation. "M" writes the value, "S" is OR, "C" is
 				// AND, "X" is XOR and "L" reads. The symbol is sent in the command and must be
 				// echoed in the reply.
-				string str_TypeSymbol = ((Button)sender).Tag.ToString();
+				string str_TypeSymbol = button.Tag.ToString();
 				bool bool_IsReadOperation = (str_TypeSymbol == "L");
 				if (bool_IsReadOperation)
 				{
@@ -1227,10 +1226,10 @@ namespace SonPRG2M
 				// hidden.
 				byte byte_Data = ( bool_IsReadOperation ? 
 					(byte)this.numericUpDown_DeviceAddress.Value : (byte)this.numericUpDown_RegisterBits.Value);
-				byte DeviceAdress =  ( bool_IsReadOperation ? 
+				byte byte_CommandAddress =  ( bool_IsReadOperation ? 
 					(byte)this.numericUpDown_DeviceAddress.Value : (byte)this.numericUpDown_ChangeAddress.Value);
 				bool bool_IsDone = ReadWrite( str_TypeSymbol, 
-					DeviceAdress, 
+					byte_CommandAddress, 
 					( bool_IsReadOperation ? 
 					(byte)this.numericUpDown_RegisterNumberForRead.Value : (byte)this.numericUpDown_RegisterNumberForChange.Value ), 
 					ref byte_Data );
@@ -1243,7 +1242,7 @@ namespace SonPRG2M
 					textBox_Modified.Text = byte_Data.ToString("X2");
 				}
 				// Address 0 gets no reply, so the result panel stays hidden.
-				if (bool_IsDone && DeviceAdress != 0)
+				if (bool_IsDone && byte_CommandAddress != 0)
 				{
 					if (bool_IsReadOperation)
 					{
@@ -1270,13 +1269,13 @@ namespace SonPRG2M
 		/// "!12R3S0F\r": 'R' three characters after '!', the operation symbol at 'R'+2, CR eight
 		/// characters after '!', and data at '!'+6.
 		/// </summary>
-		public bool ReadWrite ( string str_TypeSymbol, byte byte_DeviceAddress, byte byte_Registr, ref byte byte_Data ) 
+		public bool ReadWrite ( string str_TypeSymbol, byte byte_DeviceAddress, byte byte_Register, ref byte byte_Data ) 
 		{
-			bool bool_ExecutionIsSucceseful = false;
+			bool bool_ExecutionIsSuccessful = false;
 			if( !rs232_CommPort.IsOpen ) 
 			{
 				ValtevikMsgBoxCall.ShowWarning( str_PortNeeded , str_MessTitleWarning );
-				return bool_ExecutionIsSucceseful;
+				return bool_ExecutionIsSuccessful;
 			} 
 			
 			
@@ -1285,7 +1284,7 @@ namespace SonPRG2M
 			string str_ToWrite = (str_TypeSymbol == "L" ? "" : byte_Data.ToString("X2") );
 
 
-			str_Command = (str_TypeSymbol == "L" ? "&" : "#") + byte_DeviceAddress.ToString("X2") + "R" + byte_Registr.ToString("X1") + str_TypeSymbol + str_ToWrite + "\r";			
+			str_Command = (str_TypeSymbol == "L" ? "&" : "#") + byte_DeviceAddress.ToString("X2") + "R" + byte_Register.ToString("X1") + str_TypeSymbol + str_ToWrite + "\r";			
 
 
 			int int_Question = -1, int_Symbol = -1, int_R = -1, int_CarrReturn = -1;
@@ -1296,7 +1295,7 @@ namespace SonPRG2M
 				// and byte_Data is left as passed in.
 				if ( byte_DeviceAddress == 0 )
 				{
-					bool_ExecutionIsSucceseful = true;
+					bool_ExecutionIsSuccessful = true;
 				}
 				else if ( Waiting() )
 				{
@@ -1314,12 +1313,12 @@ namespace SonPRG2M
 							&& byte.TryParse( comPortFormMain_Extra.str_Received.Substring (int_Symbol+6 , 2), System.Globalization.NumberStyles.HexNumber, null, out byte_Received ) )
 						{
 							byte_Data = byte_Received;
-							bool_ExecutionIsSucceseful = true;
+							bool_ExecutionIsSuccessful = true;
 						}
 					}
-					if ( !bool_ExecutionIsSucceseful )
+					if ( !bool_ExecutionIsSuccessful )
 					{
-						str_MessText = "Содержимое заданного регистра R=" + byte_Registr.ToString("X1") + "\nзаданного устройства с адресом=" 
+						str_MessText = "Содержимое заданного регистра R=" + byte_Register.ToString("X1") + "\nзаданного устройства с адресом=" 
 							+  byte_DeviceAddress.ToString("X2") + "\n" + str_GetOrChange + " не удалось!"
 							+ "\nПричина:\n" 
 							+ ( int_Symbol < 0 || (int_R - int_Symbol) != 3 || (int_CarrReturn - int_Symbol) != 8 ? "формат ответа не соответствует заданному;" : "" )
@@ -1336,7 +1335,7 @@ namespace SonPRG2M
 			}
 			else
 			{
-				str_MessText = "Содержимое заданного регистра R=" + byte_Registr.ToString("X1") + "\nзаданного устройства с адресом=" 
+				str_MessText = "Содержимое заданного регистра R=" + byte_Register.ToString("X1") + "\nзаданного устройства с адресом=" 
 					+  byte_DeviceAddress.ToString("X2")  + " " + str_GetOrChange + " не удалось!";
 				str_MessTitle = "ValtevikDevice Содержимое регистра не " + str_GotOrChanged;
 				ValtevikMsgBoxCall.ShowWarning( str_MessText , str_MessTitle );
@@ -1345,7 +1344,7 @@ namespace SonPRG2M
 			// command's checks.
 			comPortFormMain_Extra.str_Received = "";
 			comPortFormMain_Extra.rs232_CommPort.DiscardInBuffer();
-			return bool_ExecutionIsSucceseful;
+			return bool_ExecutionIsSuccessful;
 		}
 
 		
@@ -1362,15 +1361,14 @@ namespace SonPRG2M
 			}
 			set
 			{
-				byte byte_DeviceAddressIn = value;
 				// Locks the shared list so the duplicate check and the change made in SetAddress
 				// happen together.
 				lock ( arrayList_DeviceAddresses.SyncRoot ) 
 				{
-					if ( arrayList_DeviceAddresses.Contains(byte_DeviceAddressIn) ) 
+					if ( arrayList_DeviceAddresses.Contains(value) ) 
 					{
 						string str_Mess;
-						str_Mess = "Устройство с предложенным адресом " + byte_DeviceAddressIn.ToString("X2")  
+						str_Mess = "Устройство с предложенным адресом " + value.ToString("X2")  
 							+ "\nуже есть в системе!"
 							+ "\n\tСистемой заняты следующие адреса:\n";
 						int int_Count = 0;
@@ -1387,7 +1385,7 @@ namespace SonPRG2M
 					} 
 					else 
 					{
-						SetAddress( byte_DeviceAddressIn ); 
+						SetAddress( value ); 
 					}
 				}
 			}
@@ -1406,13 +1404,13 @@ namespace SonPRG2M
 		{
 			if ( checkBox_OnlyCurrentDevice.Checked )
 			{
-				this.numericUpDown_WatchAddress.Value = (byte)DeviceAddress;
+				this.numericUpDown_WatchAddress.Value = DeviceAddress;
 				this.numericUpDown_WatchAddress.Enabled = false;
-				this.numericUpDown_NoDeviceWithAddress.Value = (byte)DeviceAddress;
+				this.numericUpDown_NoDeviceWithAddress.Value = DeviceAddress;
 				this.numericUpDown_NoDeviceWithAddress.Enabled = false;
-				this.numericUpDown_ChangeAddress.Value = (byte)DeviceAddress;
+				this.numericUpDown_ChangeAddress.Value = DeviceAddress;
 				this.numericUpDown_ChangeAddress.Enabled = false;
-				this.numericUpDown_DeviceAddress.Value = (byte)DeviceAddress;
+				this.numericUpDown_DeviceAddress.Value = DeviceAddress;
 				this.numericUpDown_DeviceAddress.Enabled = false;
 			}
 			else
