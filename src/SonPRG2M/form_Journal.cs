@@ -806,11 +806,11 @@ namespace SonPRG2M
 
 		private void dataGrid_Journal_CurrentCellChanged(object sender, System.EventArgs e)
 		{
-			DataGridCell dataGridСcell_Changed = dataGrid_Journal.CurrentCell;
+			DataGridCell dataGridCell_Changed = dataGrid_Journal.CurrentCell;
 			// The current row can point past the table, for example right after rows are deleted,
 			// so only rows inside the table are shown. The row number counts in the grid's view,
 			// which a click on a column header sorts.
-			if ( (dataGridСcell_Changed.RowNumber >= 0) && (dataGridСcell_Changed.RowNumber < dataView_ForGrid.Count) )
+			if ( (dataGridCell_Changed.RowNumber >= 0) && (dataGridCell_Changed.RowNumber < dataView_ForGrid.Count) )
 				Upd(dataView_ForGrid[dataGrid_Journal.CurrentCell.RowNumber].Row);
 		}
 
@@ -860,8 +860,8 @@ namespace SonPRG2M
 
 		private void dataGrid_Journal_Click(object sender, System.EventArgs e)
 		{
-			DataGridCell dataGridСcell_Changed = dataGrid_Journal.CurrentCell;
-			if ( (dataGridСcell_Changed.RowNumber >= 0) && (dataGridСcell_Changed.RowNumber < dataTable_Main.Rows.Count) )
+			DataGridCell dataGridCell_Changed = dataGrid_Journal.CurrentCell;
+			if ( (dataGridCell_Changed.RowNumber >= 0) && (dataGridCell_Changed.RowNumber < dataTable_Main.Rows.Count) )
 			{
                 int i = dataGrid_Journal.CurrentCell.ColumnNumber;
 			}
