@@ -1520,8 +1520,8 @@ namespace SonPRG2M
 			 //###\сначала выставим ДЕФОЛТНЫЕ параметры: ВАЖНО МЕНЯТЬ ТОЛЬКО НАПИСАННОЕ ВРУЧНУЮ, а не то, что сохраняется в XML
 									menuItem_Custom_Input_ASCII.Checked=true;
 									menuItem_Custom_Input_HEX.Checked=false;
-									toolBar_Main.Buttons[0].Pushed=false;
-									toolBar_Main.Buttons[0].Text="ASCII";
+									toolBarButton_ASCIIorHEX.Pushed=false;
+									toolBarButton_ASCIIorHEX.Text="ASCII";
 							bool_IsCRAppended=menuItem_Custom_Seance_IsCRAppend.Checked= true;
 			bool_IsCommandLineCleared=menuItem_Custom_Seance_IsCommandLineCleared.Checked= true;
 			// These assignments throw if a default index is outside its list. For example data
@@ -1696,15 +1696,15 @@ namespace SonPRG2M
 			// because FormMain_Load sets them to a matching start state.
 			menuItem_Custom_Input_ASCII.Checked=!menuItem_Custom_Input_ASCII.Checked;
 			menuItem_Custom_Input_HEX.Checked=!menuItem_Custom_Input_HEX.Checked;
-			if(toolBar_Main.Buttons[0].Text=="ASCII")
+			if(toolBarButton_ASCIIorHEX.Text=="ASCII")
 			{
-				toolBar_Main.Buttons[0].Text="HEX";
-				toolBar_Main.Buttons[0].Pushed=true;
+				toolBarButton_ASCIIorHEX.Text="HEX";
+				toolBarButton_ASCIIorHEX.Pushed=true;
 			}
 			else
 			{
-				toolBar_Main.Buttons[0].Text="ASCII";
-				toolBar_Main.Buttons[0].Pushed=false;
+				toolBarButton_ASCIIorHEX.Text="ASCII";
+				toolBarButton_ASCIIorHEX.Pushed=false;
 			}
 		}
 		//Установка/сброс режима автодобавления символа CR='\r' к строке, подлежащей отправке
@@ -1719,15 +1719,15 @@ namespace SonPRG2M
 			menuItem_Custom_Seance_IsCRAppend.Checked=!menuItem_Custom_Seance_IsCRAppend.Checked;
 			// The button text is used as the toggle state. Renaming "Add CarRet" here or in the
 			// designer breaks the switch.
-			if(toolBar_Main.Buttons[1].Text=="Add CarRet") // если кнопка отжата, то
+			if(toolBarButton_AddCR.Text=="Add CarRet") // если кнопка отжата, то
 			{
-				toolBar_Main.Buttons[1].Text="No CarRet"; //меняем название кнопки
-				toolBar_Main.Buttons[1].Pushed=true; // нажимаем её
+				toolBarButton_AddCR.Text="No CarRet"; //меняем название кнопки
+				toolBarButton_AddCR.Pushed=true; // нажимаем её
 			}
 			else
 			{
-				toolBar_Main.Buttons[1].Text="Add CarRet"; // меняем название кнопки
-				toolBar_Main.Buttons[1].Pushed=false; // отпускаем её
+				toolBarButton_AddCR.Text="Add CarRet"; // меняем название кнопки
+				toolBarButton_AddCR.Pushed=false; // отпускаем её
 			}
 		}
 		//Установка/сброс режима очистки командной строки при смене сеанса (отправка строки в COM-порт)
@@ -1742,15 +1742,15 @@ namespace SonPRG2M
 			menuItem_Custom_Seance_IsCommandLineCleared.Checked=!menuItem_Custom_Seance_IsCommandLineCleared.Checked;
 			// The button text is used as the toggle state. Renaming "ClearTx" here or in the
 			// designer breaks the switch.
-			if(toolBar_Main.Buttons[2].Text == "ClearTx") // если кнопка отжата, то
+			if(toolBarButton_ClearTx.Text == "ClearTx") // если кнопка отжата, то
 			{
-				toolBar_Main.Buttons[2].Text="No ClearTx"; //меняем название кнопки
-				toolBar_Main.Buttons[2].Pushed=true; //нажимаем кнопку
+				toolBarButton_ClearTx.Text="No ClearTx"; //меняем название кнопки
+				toolBarButton_ClearTx.Pushed=true; //нажимаем кнопку
 			}
 			else
 			{
-				toolBar_Main.Buttons[2].Text="ClearTx";
-				toolBar_Main.Buttons[2].Pushed=false;
+				toolBarButton_ClearTx.Text="ClearTx";
+				toolBarButton_ClearTx.Pushed=false;
 			}
 		}
 		//показ небольшого окна ProgramDescription
