@@ -145,7 +145,7 @@ namespace SonPRG2M
         {
             string[] portNames = SerialPort.GetPortNames();
             int length = portNames.Length;
-            List<string> list = new List<string>(length);
+            List<string> list_ResponsePort = new List<string>(length);
             Response_Description.Add("!01SN01B1\r", "Соната-ИП3  (арт. 30300)");
             Response_Description.Add("!01SN0100\r", "Соната-ПРГ2 (арт. 40103)");
             Response_Description.Add("!01SN0091\r", "Соната-ПРГ2 (арт. 40100)");
@@ -164,7 +164,7 @@ namespace SonPRG2M
                     // until a reply or timeout clears bool_IsBusy.
                     TransmitTX("$01SN", 1000);
                     Waiting(4000);
-                    list.Add(str_Received + "=" + str_PortName);
+                    list_ResponsePort.Add(str_Received + "=" + str_PortName);
                     PortIndex_Response.Add(index, str_Received);
                     // An exact match against a known reply, including the trailing "\r".
                     if ((str_Received != "") && Response_Description.ContainsKey(str_Received))
