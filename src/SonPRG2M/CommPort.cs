@@ -270,12 +270,12 @@ namespace SonPRG2M
         /// </summary>
         public void Waiting(int MaxDelay_ms)
         {
-            DateTime now = DateTime.Now;
+            DateTime dateTime_Begin = DateTime.Now;
             while (bool_IsBusy)
             {
                 Thread.Sleep(5);
                 Application.DoEvents();
-                if ((DateTime.Now - now).TotalMilliseconds > MaxDelay_ms)
+                if ((DateTime.Now - dateTime_Begin).TotalMilliseconds > MaxDelay_ms)
                 {
                     bool_IsBusy = false;
                 }
