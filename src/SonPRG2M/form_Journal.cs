@@ -923,8 +923,13 @@ namespace SonPRG2M
 			// Select returns an array, so removing rows while looping over it does not change the
 			// collection being enumerated.
 			DataRow[] mas_DataRow = dataTable_Main.Select("Select=true");
+			// Each removed row above the current one moves Mono's DataGrid to another row: it writes
+			// back the check box it is editing and starts editing the row standing there then, so
+			// that edit is dropped before and after the rows go.
+			ShowSelection();
 			foreach(DataRow row in mas_DataRow) 
 				dataTable_Main.Rows.Remove(row);
+			ShowSelection();
 		}
 
 		private void button_ExecuteSelection_Click(object sender, System.EventArgs e)

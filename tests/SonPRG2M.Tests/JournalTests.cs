@@ -145,10 +145,16 @@ namespace SonPRG2M.Tests
                 };
                 press("button_SelectAll", new[] { true, true, true });
                 press("button_UnSelectAll", new[] { false, false, false });
-                Select(journal, 0);
-                press("button_InvertSelection", new[] { false, true, true });
+                Select(journal, 2);
+                press("button_InvertSelection", new[] { true, true, false });
+                // The current row stands below the deleted rows. A row then added by "Пуск" moves
+                // the current row; neither may bring back a deleted row's check.
                 Gui.Click(journal, "button_Delete");
-                Assert.Equal(new object[] { (byte)1 }, Gui.Run(() => journal.dataTable_Main.Rows.Cast<DataRow>().Select(r => r["Number"]).ToArray()));
+                Assert.Equal(new object[] { (byte)3 }, Gui.Run(() => journal.dataTable_Main.Rows.Cast<DataRow>().Select(r => r["Number"]).ToArray()));
+                MainWindowTests.Dial(form, 0, 4, 0, 0);
+                Gui.Click(form, "btnStart");
+                Assert.Equal(new[] { false, false }, Selected(journal));
+                press("button_SelectAll", new[] { true, true });
                 Program.Stop(form);
             }
         }
