@@ -1271,8 +1271,9 @@ namespace SonPRG2M
 			if(comPortFormMain_Custom != null)
 				if(e.KeyCode == Keys.Escape && ModifierKeys == Keys.Shift)
 				{
-					// Окно, уже показанное или закрытое, показывается (или создаётся вновь) как по Ctrl+M.
-					if(comPortFormMain_Custom.Visible || comPortFormMain_Custom.IsDisposed)
+					// Окно, уже показанное (и видимое, и скрытое после Ctrl+M) или закрытое, показывается
+					// (или создаётся вновь) как по Ctrl+M: диалог из такого окна Mono открывает выключенным.
+					if(comPortFormMain_Custom.IsHandleCreated || comPortFormMain_Custom.IsDisposed)
 						menuItem_CommPort_Click(sender, e);
 					else
 						comPortFormMain_Custom.ShowDialog(this);

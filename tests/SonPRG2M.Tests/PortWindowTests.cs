@@ -35,12 +35,12 @@ namespace SonPRG2M.Tests
             });
         }
 
-        private static string[] Items(ComPortFormMain window, string str_List)
+        internal static string[] Items(ComPortFormMain window, string str_List)
         {
             return Gui.Run(() => Gui.Field<CheckedListBox>(window, str_List).Items.Cast<object>().Select(o => o.ToString()).ToArray());
         }
 
-        private static void Send(ComPortFormMain window, string str_Line)
+        internal static void Send(ComPortFormMain window, string str_Line)
         {
             Gui.Run(() => Gui.Field<TextBox>(window, "textBox_BufferTX").Text = str_Line);
             Gui.Click(window, "button_TransmitTX");
