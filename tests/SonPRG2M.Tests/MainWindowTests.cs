@@ -323,12 +323,11 @@ namespace SonPRG2M.Tests
                     Gui.Until(() => !about.Visible);
                 }
                 // Shown by Ctrl+M and hidden, the window comes back by Shift+Esc and takes input.
-                ComPortFormMain window = Program.Open<ComPortFormMain>(form, Keys.Control | Keys.M, "comPortFormMain_Custom");
+                ComPortFormMain window = PortWindowTests.Show(form);
                 PortWindowTests.Press(window, 4);
                 Gui.Until(() => !window.Visible);
                 Gui.Key(form, "shift+Escape");
                 Gui.Until(() => window.Visible);
-                Gui.Run(() => Gui.Field<CheckedListBox>(window, "checkedListBox_RxHistory").Items.Clear());
                 PortWindowTests.Send(window, "$01SN");
                 Gui.Until(() => PortWindowTests.Items(window, "checkedListBox_RxHistory").Contains("!01SN0091<cr>"));
                 Program.Stop(form);

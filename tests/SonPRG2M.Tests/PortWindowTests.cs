@@ -14,7 +14,7 @@ namespace SonPRG2M.Tests
         /// The port window as Ctrl+M shows it, set up a second time by its Load; the lines of the
         /// start (the unit's address and firmware) are taken out of its histories.
         /// </summary>
-        private static ComPortFormMain Show(Form_SonPRG2 form)
+        internal static ComPortFormMain Show(Form_SonPRG2 form)
         {
             ComPortFormMain window = Program.Open<ComPortFormMain>(form, Keys.Control | Keys.M, "comPortFormMain_Custom");
             Gui.Run(() =>
